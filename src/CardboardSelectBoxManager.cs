@@ -62,7 +62,7 @@ public class CardboardSelectBoxManager : MonoBehaviour
     {
         // Time adds up only while device 0 reports connected, and the count is kept across
         // disconnects.
-        if (ValrevioVR_Plugins.GetValrevioConnectStatus(0))
+        if (NoloVR_Plugins.GetNoloConnectStatus(0))
         {
             refush += Time.deltaTime;
             if (refush > 2.0f)

@@ -60,7 +60,6 @@ public class LeftButtomManager : MonoBehaviour
         _menuBg = _btnMenu.transform.Find("MenuBg").gameObject;
         // The menu starts hidden. Clicking the menu button toggles it, and both menu entries close
         // it.
-        _menuBg.SetActive(false);
         _btnMenu.onClick.AddListener(OnMenuClick);
         _btnMenu.gameObject.AddInterfaceEvent( EventTriggerType.PointerEnter, OnMenuEnter);
         _btnMenu.gameObject.AddInterfaceEvent( EventTriggerType.PointerExit, OnMenuExit);
@@ -95,6 +94,7 @@ public class LeftButtomManager : MonoBehaviour
 
         _btnQuit.gameObject.AddInterfaceEvent( EventTriggerType.PointerEnter, OnQuitEnter);
         _btnQuit.gameObject.AddInterfaceEvent( EventTriggerType.PointerExit, OnQuitExit);
+        _menuBg.SetActive(false);
     }
 
     void OnQuitEnter(BaseEventData eventData)

@@ -45,10 +45,9 @@ public class NoloDeviceConnectStausManager : MonoBehaviour
         if (NoloVR_Plugins.GetNoloConnectStatus(NoloDeviceType.LeftController))
         {
             leftCtrBtn.interactable = true;
-            // The left controller's raw number is multiplied by 10 before display, while the right
-            // controller and base station show the raw number.
+            // Like the right controller and base station, the left controller shows the raw number.
             int leftCtrNum = NoloClientSo.GetElectricityNumberByDeviceType(NoloDeviceType.LeftController);
-            leftCtrText.text = "剩" + leftCtrNum*10 + "小时" + NoloClientSo.GetNoloSoftwareVersionByDeviceType(NoloDeviceType.LeftController);
+            leftCtrText.text = "剩" + leftCtrNum + "小时" + NoloClientSo.GetNoloSoftwareVersionByDeviceType(NoloDeviceType.LeftController);
         }
         else
         {

@@ -163,9 +163,9 @@ public class PcManager : MonoBehaviour
     IEnumerator UpdateWifi()
     {
 
-        allIoOneName.SetValue(NOLOAndroidMethodManager.GetInstance().UnityGetDeviceName());
-        wifiName.SetValue(NOLOAndroidMethodManager.GetInstance().UnityGetConnectWifiSsid());
-        softwareVersion.SetTextWithEllipsis(NOLOAndroidMethodManager.GetInstance().UnityGetAppVersion());
+        allIoOneName.SetValue(VALREVIOAndroidMethodManager.GetInstance().UnityGetDeviceName());
+        wifiName.SetValue(VALREVIOAndroidMethodManager.GetInstance().UnityGetConnectWifiSsid());
+        softwareVersion.SetTextWithEllipsis(VALREVIOAndroidMethodManager.GetInstance().UnityGetAppVersion());
 
         yield return new WaitForEndOfFrame();
     }
@@ -174,12 +174,12 @@ public class PcManager : MonoBehaviour
     /// yields null, the list counts as empty and the searching hint shows.
     /// </summary>
     IEnumerator UpdatePc_ () {
-        allIoOneName.SetValue(NOLOAndroidMethodManager.GetInstance().UnityGetDeviceName());
-        wifiName.SetValue(NOLOAndroidMethodManager.GetInstance().UnityGetConnectWifiSsid());
-        softwareVersion.SetTextWithEllipsis(NOLOAndroidMethodManager.GetInstance().UnityGetAppVersion());
+        allIoOneName.SetValue(VALREVIOAndroidMethodManager.GetInstance().UnityGetDeviceName());
+        wifiName.SetValue(VALREVIOAndroidMethodManager.GetInstance().UnityGetConnectWifiSsid());
+        softwareVersion.SetTextWithEllipsis(VALREVIOAndroidMethodManager.GetInstance().UnityGetAppVersion());
 
         Debug.Log("pcmanager UpdatePc start");
-        pcDataJson = NOLOAndroidMethodManager.GetInstance().UnityGetDiscovedPcList();
+        pcDataJson = VALREVIOAndroidMethodManager.GetInstance().UnityGetDiscovedPcList();
 		pcList = JsonUtility.FromJson<PCInfos>(pcDataJson);
 
 		OnePageGameCount = 2;

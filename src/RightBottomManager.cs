@@ -22,7 +22,7 @@ public class RightBottomManager : MonoBehaviour {
     {
         _btnChangeCardboard = transform.Find("Btn_ChangeCardboard").GetComponent<Button>();
 
-        string qudao = NOLOAndroidMethodManager.GetInstance().UnityGetQudao();
+        string qudao = VALREVIOAndroidMethodManager.GetInstance().UnityGetQudao();
         // Exact, case-sensitive match against both channel strings; any other value hides the
         // button.
         if ("NOLOCARDBOARD" != qudao && "NOLOCardBoardTELECOM" != qudao)
@@ -40,7 +40,7 @@ public class RightBottomManager : MonoBehaviour {
     void Start () {
 
         // Only exactly "en" gets the email entry. Every other language value gets the other three.
-        if (NOLOAndroidMethodManager.GetInstance().UnityGetDisplayLanguage() == "en")
+        if (VALREVIOAndroidMethodManager.GetInstance().UnityGetDisplayLanguage() == "en")
         {
             qq.SetActive(false);
             wechat.SetActive(false);
@@ -58,12 +58,12 @@ public class RightBottomManager : MonoBehaviour {
 
     void OnEnter(GameObject go)
     {
-        buttonName.color = norColor;
+        buttonName.color = hovColor;
     }
 
     void OnExit(GameObject go)
     {
-        buttonName.color = hovColor;
+        buttonName.color = norColor;
     }
 
 }

@@ -11,7 +11,7 @@ public class UIImage : MonoBehaviour {
     /// other.
     /// </summary>
     void Start () {
-        if (NOLOAndroidMethodManager.GetInstance().UnityGetDisplayLanguage() == "en")
+        if (VALREVIOAndroidMethodManager.GetInstance().UnityGetDisplayLanguage() == "en")
         {
             GetComponent<Image>().sprite = image_en;
         }

@@ -21,7 +21,7 @@ public class UIManager : MonoBehaviour
     {
         // On the "NOLO_X1" platform the guide is never shown, and the flag stops Update from
         // starting it later.
-        vrPlatform = NOLOAndroidMethodManager.GetInstance().UnityGetQudao();
+        vrPlatform = VALREVIOAndroidMethodManager.GetInstance().UnityGetQudao();
         if (vrPlatform == "NOLO_X1")
         {
             isDoUserGuide = true;
@@ -52,7 +52,7 @@ public class UIManager : MonoBehaviour
             {
                 // Only the first launch with neither key set starts the guide through the event,
                 // rather than calling StartUserGuide directly.
-                NOLO_Events.Send(NOLO_Events.EventsType.StartUserGuide);
+                VALREVIO_Events.Send(VALREVIO_Events.EventsType.StartUserGuide);
             }
         }
         
@@ -64,18 +64,18 @@ public class UIManager : MonoBehaviour
     /// </summary>
     private void OnEnable()
     {
-        NOLO_Events.Listen(NOLO_Events.EventsType.EndUserGuide, EndUserGuide);
-        NOLO_Events.Listen(NOLO_Events.EventsType.StartUserGuide, StartUserGuide);
-        NOLO_Events.Listen(NOLO_Events.EventsType.CloseFirmwareUpgrade, CloseFirmwareUpgrade);
-        NOLO_Events.Listen(NOLO_Events.EventsType.OpenFirmwareUpgrade, OpenFirmwareUpgrade);
+        VALREVIO_Events.Listen(VALREVIO_Events.EventsType.EndUserGuide, EndUserGuide);
+        VALREVIO_Events.Listen(VALREVIO_Events.EventsType.StartUserGuide, StartUserGuide);
+        VALREVIO_Events.Listen(VALREVIO_Events.EventsType.CloseFirmwareUpgrade, CloseFirmwareUpgrade);
+        VALREVIO_Events.Listen(VALREVIO_Events.EventsType.OpenFirmwareUpgrade, OpenFirmwareUpgrade);
     }
 
     private void OnDisable()
     {
-        NOLO_Events.Remove(NOLO_Events.EventsType.EndUserGuide, EndUserGuide);
-        NOLO_Events.Remove(NOLO_Events.EventsType.StartUserGuide, StartUserGuide);
-        NOLO_Events.Remove(NOLO_Events.EventsType.CloseFirmwareUpgrade, CloseFirmwareUpgrade);
-        NOLO_Events.Remove(NOLO_Events.EventsType.OpenFirmwareUpgrade, OpenFirmwareUpgrade);
+        VALREVIO_Events.Remove(VALREVIO_Events.EventsType.EndUserGuide, EndUserGuide);
+        VALREVIO_Events.Remove(VALREVIO_Events.EventsType.StartUserGuide, StartUserGuide);
+        VALREVIO_Events.Remove(VALREVIO_Events.EventsType.CloseFirmwareUpgrade, CloseFirmwareUpgrade);
+        VALREVIO_Events.Remove(VALREVIO_Events.EventsType.OpenFirmwareUpgrade, OpenFirmwareUpgrade);
     }
 
     void Update()
@@ -95,7 +95,7 @@ public class UIManager : MonoBehaviour
             if (NoloVR_Plugins.GetNoloConnectStatus(0))
             {
                 isDoUserGuide = true;
-                NOLO_Events.Send(NOLO_Events.EventsType.StartUserGuide);
+                VALREVIO_Events.Send(VALREVIO_Events.EventsType.StartUserGuide);
             }
         }
     }
@@ -113,7 +113,7 @@ public class UIManager : MonoBehaviour
 
         // The Wi-Fi message box is hidden by its own event, because this script only toggles the
         // canvases.
-        NOLO_Events.Send(NOLO_Events.EventsType.HideWifiMessageBox);
+        VALREVIO_Events.Send(VALREVIO_Events.EventsType.HideWifiMessageBox);
     }
 
     /// <summary>

@@ -14,9 +14,9 @@ public class UITextDevice : MonoBehaviour {
             return;
         }
         
-        if (LanguageManager.Instance.language == LanguageEnum.Chinese)
+        if (LanguageManager.Instance.language == Language.Chinese)
         {
-            if (NOLOAndroidMethodManager.GetInstance().UnityQueryQudao() == "NOLOCARDBOARD" || NOLOAndroidMethodManager.GetInstance().UnityQueryQudao() == "NOLOCARDBOARDTELECOM")
+            if (VALREVIOAndroidMethodManager.GetInstance().UnityQueryQudao() == "NOLOCARDBOARD" || VALREVIOAndroidMethodManager.GetInstance().UnityQueryQudao() == "NOLOCARDBOARDTELECOM")
             {
                 GetComponent<Text>().text = "您的手机型号：";
             }
@@ -27,7 +27,7 @@ public class UITextDevice : MonoBehaviour {
         }
         else
         {
-            if (NOLOAndroidMethodManager.GetInstance().UnityQueryQudao() == "NOLOCARDBOARD" || NOLOAndroidMethodManager.GetInstance().UnityQueryQudao() == "NOLOCARDBOARDTELECOM")
+            if (VALREVIOAndroidMethodManager.GetInstance().UnityQueryQudao() == "NOLOCARDBOARD" || VALREVIOAndroidMethodManager.GetInstance().UnityQueryQudao() == "NOLOCARDBOARDTELECOM")
             {
                 GetComponent<Text>().text = "Your Smartphone:";
             }
@@ -45,9 +45,9 @@ public class UITextDevice : MonoBehaviour {
     public void SetValue(string value)
     {
         isWrite = true;
-        if (LanguageManager.Instance.language == LanguageEnum.Chinese)
+        if (LanguageManager.Instance.language == Language.Chinese)
         {
-            if (NOLOAndroidMethodManager.GetInstance().UnityQueryQudao() == "NOLOCARDBOARD" || NOLOAndroidMethodManager.GetInstance().UnityQueryQudao() == "NOLOCARDBOARDTELECOM")
+            if (VALREVIOAndroidMethodManager.GetInstance().UnityQueryQudao() == "NOLOCARDBOARD" || VALREVIOAndroidMethodManager.GetInstance().UnityQueryQudao() == "NOLOCARDBOARDTELECOM")
             {
                 // SetTextWithEllipsis is used here so that long device names are shortened to fit.
                 GetComponent<Text>().SetTextWithEllipsis("您的手机型号：" + value);
@@ -59,7 +59,7 @@ public class UITextDevice : MonoBehaviour {
         }
         else
         {
-            if (NOLOAndroidMethodManager.GetInstance().UnityQueryQudao() == "NOLOCARDBOARD" || NOLOAndroidMethodManager.GetInstance().UnityQueryQudao() == "NOLOCARDBOARDTELECOM")
+            if (VALREVIOAndroidMethodManager.GetInstance().UnityQueryQudao() == "NOLOCARDBOARD" || VALREVIOAndroidMethodManager.GetInstance().UnityQueryQudao() == "NOLOCARDBOARDTELECOM")
             {
                 GetComponent<Text>().SetTextWithEllipsis("Your Smartphone:" + value);
             }

@@ -6,7 +6,7 @@ public class UITextWifi : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		if (LanguageManager.Instance.language == LanguageEnum.Chinese)
+		if (LanguageManager.Instance.language == Language.Chinese)
 		{
 			GetComponent<Text>().text = "未连接";
 		}
@@ -20,7 +20,7 @@ public class UITextWifi : MonoBehaviour {
     {
         // The strings "error WiFi" and "error" are replaced with the localized "disconnected"
         // word. Any other value is shown as it is, and null is shown as empty.
-        if (LanguageManager.Instance.language == LanguageEnum.Chinese)
+        if (LanguageManager.Instance.language == Language.Chinese)
         {
             if ("error WiFi".Equals(value) || "error".Equals(value))
             {

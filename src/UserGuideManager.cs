@@ -147,22 +147,24 @@ public class UserGuideManager : MonoBehaviour
         EventTriggerListener.Get(skipButton).onEnter = new EventTriggerListener.VoidDelegate(KnowsButtonEnter);
         EventTriggerListener.Get(skipButton).onExit = new EventTriggerListener.VoidDelegate(KnowsButtonExit);
         EventTriggerListener.Get(skipButton).onClick = new EventTriggerListener.VoidDelegate(SkipButtonClick);
+        //Video end -> VedioFinshed, which step 7 waits for
+        mp.Events.AddListener((player, eventType, errorCode) => { if (eventType == MediaPlayerEvent.EventType.FinishedPlaying) VALREVIO_Events.Send(VALREVIO_Events.EventsType.VedioFinshed); });
     }
 
     private void OnEnable()
     {
-        NOLO_Events.Listen(NOLO_Events.EventsType.NOLODeviceConnect, NOLOConnect);
-        NOLO_Events.Listen(NOLO_Events.EventsType.VedioFinshed, VedioPlayFinished);
+        VALREVIO_Events.Listen(VALREVIO_Events.EventsType.NOLODeviceConnect, NOLOConnect);
+        VALREVIO_Events.Listen(VALREVIO_Events.EventsType.VedioFinshed, VedioPlayFinished);
         ResetUserGuide();
     }
 
     private void OnDisable()
     {
-        NOLO_Events.Remove(NOLO_Events.EventsType.NOLODeviceConnect, NOLOConnect);
+        VALREVIO_Events.Remove(VALREVIO_Events.EventsType.NOLODeviceConnect, NOLOConnect);
         // TurnAround is removed here but never registered in OnEnable, so this call has no
         // listener to remove.
-        NOLO_Events.Remove(NOLO_Events.EventsType.TurnAround, TurnAround);
-        NOLO_Events.Remove(NOLO_Events.EventsType.VedioFinshed, VedioPlayFinished);
+        VALREVIO_Events.Remove(VALREVIO_Events.EventsType.TurnAround, TurnAround);
+        VALREVIO_Events.Remove(VALREVIO_Events.EventsType.VedioFinshed, VedioPlayFinished);
     }
 
     /// <summary>
@@ -172,11 +174,11 @@ public class UserGuideManager : MonoBehaviour
     {
         // The "IQIYI" and "PICO" channels start with the intro video in step 7. Otherwise the
         // guide starts at step 1 if a connection was already seen, or step 0 if not.
-        if (NOLOAndroidMethodManager.GetInstance().UnityGetQudao()?.ToUpper() == "IQIYI")
+        if (VALREVIOAndroidMethodManager.GetInstance().UnityGetQudao()?.ToUpper() == "IQIYI")
         {
             userGuideStep = 7;
         }
-        else if (NOLOAndroidMethodManager.GetInstance().UnityGetQudao()?.ToUpper() == "PICO")
+        else if (VALREVIOAndroidMethodManager.GetInstance().UnityGetQudao()?.ToUpper() == "PICO")
         {
             userGuideStep = 7;
         }
@@ -219,7 +221,7 @@ public class UserGuideManager : MonoBehaviour
     /// <summary>
     /// Duplicate events are ignored; queued events are sent only once step 6 finishes.
     /// </summary>
-    public void AddCacheEvent(NOLO_Events.EventsType eventType)
+    public void AddCacheEvent(VALREVIO_Events.EventsType eventType)
     {
         if (!cacheEvents.Contains(eventType))
         {
@@ -231,7 +233,7 @@ public class UserGuideManager : MonoBehaviour
     {
         for(int i = 0; i < cacheEvents.Count; i++)
         {
-            NOLO_Events.Send(cacheEvents[i]);
+            VALREVIO_Events.Send(cacheEvents[i]);
         }
 
         // Clearing after the loop means a handler that calls AddCacheEvent during the loop extends
@@ -315,7 +317,7 @@ public class UserGuideManager : MonoBehaviour
         // frame.
         if (NoloVR_Plugins.GetNoloConnectStatus(0))
         {
-            NOLO_Events.Send(NOLO_Events.EventsType.NOLODeviceConnect);
+            VALREVIO_Events.Send(VALREVIO_Events.EventsType.NOLODeviceConnect);
         }
     }
 
@@ -378,7 +380,7 @@ public class UserGuideManager : MonoBehaviour
             {
                 PlayerPrefs.SetString("GALVAFEN_USER_GUIDE_WITHOUT_NOLO", "TRUE");
             }
-            NOLO_Events.Send(NOLO_Events.EventsType.EndUserGuide);
+            VALREVIO_Events.Send(VALREVIO_Events.EventsType.EndUserGuide);
         }
     }
 
@@ -467,7 +469,7 @@ public class UserGuideManager : MonoBehaviour
         if (isClickStepSixNext)
         {
             userGuideStep = 8;
-            NOLO_Events.Send(NOLO_Events.EventsType.EndUserGuide);
+            VALREVIO_Events.Send(VALREVIO_Events.EventsType.EndUserGuide);
             ExecuteCacheEvent();
         }
     }
@@ -638,7 +640,7 @@ public class UserGuideManager : MonoBehaviour
             PlayerPrefs.SetString("GALVAFEN_USER_GUIDE_WITH_NOLO", "TRUE");
         }
         userGuideStep = 8;
-        NOLO_Events.Send(NOLO_Events.EventsType.EndUserGuide);
+        VALREVIO_Events.Send(VALREVIO_Events.EventsType.EndUserGuide);
     }
 
     /// <summary>
@@ -657,7 +659,7 @@ public class UserGuideManager : MonoBehaviour
     private int rightcontrollerRecenter_PreFrame = -1;
     private int recenterSpacingFrame = 20;
 
-    private List<NOLO_Events.EventsType> cacheEvents = new List<NOLO_Events.EventsType>();
+    private List<VALREVIO_Events.EventsType> cacheEvents = new List<VALREVIO_Events.EventsType>();
 
     private Color hovButtonClolor = new Color(0.239f, 0.251f, 0.286f);
 

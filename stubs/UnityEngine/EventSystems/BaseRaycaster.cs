@@ -1,0 +1,8 @@
+// Stand-in for the engine's BaseRaycaster (UnityEngine.EventSystems), the type of RaycastResult.module.
+namespace UnityEngine.EventSystems
+{
+    public abstract class BaseRaycaster : UIBehaviour
+    {
+        public abstract Camera eventCamera { get; }
+    }
+}
