@@ -8,4 +8,5 @@ python3 -m http.server --bind 127.0.0.1 "$port" --directory stubs/banner >/dev/n
 server=$!
 trap 'kill $server' EXIT
 export WWW_HOST_MAP="img.vendor.example=127.0.0.1:$port"
-dotnet run --project example/Example.csproj
+dotnet build -nologo -v q -clp:NoSummary example/Example.csproj >/dev/null
+dotnet run --no-build --project example/Example.csproj
