@@ -1,4 +1,5 @@
-// Stand-in for the tracking device SDK's types (device, button and touch ids, pose), for running the launcher's scripts off the headset.
+// Stand-in for the tracking device SDK's types and queries (ids, pose, NoloVR_Manager, NoloVR_Plugins, NoloVR_Playform, NoloClientSo), read from the devices the host sets.
+using System.Globalization;
 using UnityEngine;
 
 public enum NoloDeviceType
@@ -30,4 +31,58 @@ public struct Nolo_Transform
 {
     public Vector3 pos;
     public Quaternion rot;
+}
+
+public class NoloVR_Manager
+{
+    public static NoloDeviceType uiDeviceType = NoloDeviceType.RightController;
+}
+
+public class NoloVR_Plugins
+{
+    public static bool GetNoloConnectStatus(NoloDeviceType type)
+    {
+        return NoloVR_Controller.GetDevice(type).connected;
+    }
+
+    public static bool GetNoloConnectStatus(int type)
+    {
+        return GetNoloConnectStatus((NoloDeviceType)type);
+    }
+
+    public static int GetElectricity(int type)
+    {
+        return NoloVR_Controller.GetDevice((NoloDeviceType)type).electricity;
+    }
+}
+
+public class NoloVR_Playform
+{
+    private static readonly NoloVR_Playform instance = new NoloVR_Playform();
+
+    public static NoloVR_Playform GetInstance()
+    {
+        return instance;
+    }
+
+    public string getNoloSoftwareVersionInfoByDeviceType(int type)
+    {
+        return NoloVR_Controller.GetDevice((NoloDeviceType)type).version.ToString(CultureInfo.InvariantCulture);
+    }
+}
+
+namespace NoloClientCSharp
+{
+    public static class NoloClientSo
+    {
+        public static float GetNoloSoftwareVersionByDeviceType(NoloDeviceType type)
+        {
+            return NoloVR_Controller.GetDevice(type).version;
+        }
+
+        public static int GetElectricityNumberByDeviceType(NoloDeviceType type)
+        {
+            return NoloVR_Controller.GetDevice(type).electricity;
+        }
+    }
 }

@@ -8,40 +8,33 @@ public class NoloVR_Controller
 
     public static NoloDevice GetDevice(NoloDeviceType type)
     {
-        NoloDevice device;
-        if (!devices.TryGetValue(type, out device))
+        if (!devices.ContainsKey(type))
         {
-            device = new NoloDevice();
-            devices[type] = device;
+            devices[type] = new NoloDevice();
         }
-        return device;
+        return devices[type];
     }
 
-    /// <summary>
-    /// Forgets every device (tests).
-    /// </summary>
+    // Forgets every device (tests).
     public static void Reset()
     {
         devices.Clear();
     }
 
-    /// <summary>
-    /// One tracked device. A change made between frames shows as Down/Up during the next frame only.
-    /// </summary>
+    // One tracked device. A change made between frames shows as Down/Up during the next frame only.
     public class NoloDevice
     {
         // State the host sets.
         public bool connected;
         public int electricity;
         public float version;
-        public Nolo_Transform pose = new Nolo_Transform { pos = Vector3.zero, rot = Quaternion.identity };
+        public Nolo_Transform pose = new Nolo_Transform { rot = Quaternion.identity };
 
         private readonly HashSet<NoloButtonID> held = new HashSet<NoloButtonID>();
         private readonly Dictionary<NoloButtonID, int> downFrames = new Dictionary<NoloButtonID, int>();
         private readonly Dictionary<NoloButtonID, int> upFrames = new Dictionary<NoloButtonID, int>();
         private bool touching;
         private int touchDownFrame = -1;
-        private int touchUpFrame = -1;
         private Vector2 axis;
 
         public void Press(NoloButtonID button)
@@ -62,19 +55,11 @@ public class NoloVR_Controller
 
         public void Touch(bool touch)
         {
-            if (touch == touching)
-            {
-                return;
-            }
-            touching = touch;
-            if (touch)
+            if (touch && !touching)
             {
                 touchDownFrame = Time.frameCount + 1;
             }
-            else
-            {
-                touchUpFrame = Time.frameCount + 1;
-            }
+            touching = touch;
         }
 
         public void SetAxis(Vector2 value)
@@ -102,11 +87,6 @@ public class NoloVR_Controller
         public bool GetNoloTouchDown(NoloTouchID touch)
         {
             return touchDownFrame == Time.frameCount;
-        }
-
-        public bool GetNoloTouchUp(NoloTouchID touch)
-        {
-            return touchUpFrame == Time.frameCount;
         }
 
         public bool GetNoloTouchPressed(NoloTouchID touch)

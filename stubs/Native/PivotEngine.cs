@@ -1,6 +1,7 @@
 // Stand-in for the native Android side's PivotEngine (the launcher's Java engine), answering the bridge VALREVIOAndroidMethodManager.
 using System;
 using System.Collections.Generic;
+using System.Reflection;
 
 namespace com.obtavex.galvafen.unityjar.engine
 {
@@ -9,15 +10,15 @@ namespace com.obtavex.galvafen.unityjar.engine
         public static PivotEngine Instance = new PivotEngine();
 
         // State the host sets.
-        public string discoveredPcList;
-        public string gameList;
-        public string wifiSsid;
-        public string wifiFrequency;
-        public string deviceName;
-        public string appVersion;
-        public string qudao;
-        public string displayLanguage;
-        public int phonePower;
+        public string discoveredPcList = "{\"pcInfoList\":[]}";
+        public string gameList = "{\"pcGameInfoList\":[]}";
+        public string wifiSsid = "HomeWifi";
+        public string wifiFrequency = "5G";
+        public string deviceName = "VR-Headset";
+        public string appVersion = "1.0.0";
+        public string qudao = "VALREVIO";
+        public string displayLanguage = "zh";
+        public int phonePower = 80;
         public string cardboardHmdList;
         public int mainHand;
         public int updatePercent;
@@ -29,9 +30,7 @@ namespace com.obtavex.galvafen.unityjar.engine
         public string test2;
         public string test3;
 
-        /// <summary>
-        /// When true every method throws, as a failing native side would.
-        /// </summary>
+        // When true every method throws, as a failing native side would.
         public bool fail;
 
         // Requests recorded.
@@ -46,7 +45,6 @@ namespace com.obtavex.galvafen.unityjar.engine
 
         private PivotEngine()
         {
-            Reset();
         }
 
         public static PivotEngine getInstance(object activity)
@@ -54,39 +52,14 @@ namespace com.obtavex.galvafen.unityjar.engine
             return Instance;
         }
 
-        /// <summary>
-        /// Restores the defaults of a fresh start: no PC found or connected, nothing requested.
-        /// </summary>
+        // Restores the defaults of a fresh start: no PC found or connected, nothing requested.
         public void Reset()
         {
-            discoveredPcList = "{\"pcInfoList\":[]}";
-            gameList = "{\"pcGameInfoList\":[]}";
-            wifiSsid = "HomeWifi";
-            wifiFrequency = "5G";
-            deviceName = "VR-Headset";
-            appVersion = "1.0.0";
-            qudao = "VALREVIO";
-            displayLanguage = "zh";
-            phonePower = 80;
-            cardboardHmdList = null;
-            mainHand = 0;
-            updatePercent = 0;
-            updateResult = false;
-            finalResult = false;
-            hotFixDownloadReceived = null;
-            hotFixUpdateExplain = null;
-            test1 = null;
-            test2 = null;
-            test3 = null;
-            fail = false;
-            connectedPcIp = null;
-            connectedPcName = null;
-            connectedPcPort = 0;
-            trackingCenter = null;
-            startedGame = null;
-            startedGameUrl = null;
-            stoppedGame = null;
-            requests.Clear();
+            PivotEngine fresh = new PivotEngine();
+            foreach (FieldInfo field in typeof(PivotEngine).GetFields(BindingFlags.Public | BindingFlags.Instance))
+            {
+                field.SetValue(this, field.GetValue(fresh));
+            }
         }
 
         public void requestConnectPc(string ip, int port, string name)

@@ -5,14 +5,10 @@ namespace com.unity3d.player
 {
     public class UnityPlayer
     {
-        /// <summary>
-        /// Any plain object standing for the Android activity.
-        /// </summary>
+        // Any plain object standing for the Android activity.
         public static object currentActivity = new object();
 
-        /// <summary>
-        /// Delivers a message the way the engine does: SendMessage on the named object, nothing when it is not found.
-        /// </summary>
+        // SendMessage on the named object, as the engine delivers it; nothing when it is not found.
         public static void UnitySendMessage(string objectName, string methodName, string message)
         {
             GameObject target = GameObject.Find(objectName);

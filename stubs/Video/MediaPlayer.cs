@@ -6,22 +6,17 @@ namespace RenderHeads.Media.AVProVideo
 {
     public enum ErrorCode
     {
-        None,
-        LoadFailed,
-        DecodeFailed
+        None
     }
 
     public class MediaPlayerEvent : UnityEvent<MediaPlayer, MediaPlayerEvent.EventType, ErrorCode>
     {
         public enum EventType
         {
-            MetaDataReady,
             ReadyToPlay,
             Started,
             FirstFrameReady,
-            FinishedPlaying,
-            Closing,
-            Error
+            FinishedPlaying
         }
     }
 
@@ -29,31 +24,22 @@ namespace RenderHeads.Media.AVProVideo
     {
         public string m_VideoPath;
 
-        /// <summary>
-        /// The video's length in seconds (host-set).
-        /// </summary>
+        // The video's length in seconds (host-set).
         public float durationSeconds = 10f;
 
         public MediaPlayerEvent Events = new MediaPlayerEvent();
 
+        private float position;
+
         public bool isPlaying { get; private set; }
 
-        /// <summary>
-        /// Seconds played.
-        /// </summary>
-        public float position { get; private set; }
-
-        /// <summary>
-        /// Opens m_VideoPath from the start.
-        /// </summary>
+        // Opens m_VideoPath from the start.
         public void OpenVideoFromFile()
         {
             position = 0f;
         }
 
-        /// <summary>
-        /// Plays on; a video that reached its end starts again.
-        /// </summary>
+        // Plays on; a video that reached its end starts again.
         public void Play()
         {
             if (position >= durationSeconds)

@@ -8,10 +8,7 @@ namespace UnityEngine
     {
         private static string _persistentDataPath;
 
-        /// <summary>
-        /// Where PlayerPrefs and cached files live. Default: env var LAUNCHER_DATA_PATH, else
-        /// "launcher-data" in the temp folder. The host may set it; the folder is created on read.
-        /// </summary>
+        // Default: env var LAUNCHER_DATA_PATH, else "launcher-data" in the temp folder; created on read.
         public static string persistentDataPath
         {
             get
@@ -39,28 +36,23 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>The headset's screen: 1920x1080 unless the host sets other values.</summary>
+    // The headset's screen.
     public static class Screen
     {
-        public static int width { get; set; } = 1920;
-
-        public static int height { get; set; } = 1080;
-
-        internal static void Reset()
+        public static int width
         {
-            width = 1920;
-            height = 1080;
+            get { return 1920; }
+        }
+
+        public static int height
+        {
+            get { return 1080; }
         }
     }
 
     public static class SystemInfo
     {
-        /// <summary>Host-settable; false by default.</summary>
+        // Host-settable; false by default.
         public static bool supportsGyroscope { get; set; }
-
-        internal static void Reset()
-        {
-            supportsGyroscope = false;
-        }
     }
 }

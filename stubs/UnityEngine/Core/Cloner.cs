@@ -8,58 +8,31 @@ using UnityEngine.Events;
 
 namespace UnityEngine
 {
-    /// <summary>
-    /// Deep copy of a GameObject tree and its components. References into the copied tree are
-    /// remapped to the copy; lists get new lists, UnityEvents fresh instances (no runtime
-    /// listeners), [Serializable] plain classes shallow copies; delegates are not copied.
-    /// </summary>
+    // Deep copy of a GameObject tree: references into the tree point into the copy, lists and arrays are new,
+    // UnityEvents fresh (no runtime listeners), [Serializable] classes shallow copies, delegates dropped.
     internal static class Cloner
     {
-        private static readonly MethodInfo MemberwiseCloneMethod =
+        private static readonly MethodInfo CloneMethod =
             typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic);
 
-        internal static Object Clone(Object original, Transform parent, bool worldPositionStays)
+        internal static T Clone<T>(T original, Transform parent) where T : Object
         {
-            if (original == null)
-            {
-                throw new ArgumentException("The Object you want to instantiate is null.");
-            }
-            GameObject sourceRoot = original as GameObject;
-            if ((object)sourceRoot == null && original is Component)
-            {
-                sourceRoot = ((Component)original)._gameObject;
-            }
-            if ((object)sourceRoot == null)
-            {
-                return CloneOther(original);
-            }
-
             Dictionary<Object, Object> map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
-            List<KeyValuePair<Component, Component>> pairs = new List<KeyValuePair<Component, Component>>();
-            GameObject root = CopyTree(sourceRoot, map, pairs);
-            root._name = sourceRoot._name + "(Clone)";
-            foreach (KeyValuePair<Component, Component> pair in pairs)
+            GameObject root = CopyTree(original as GameObject ?? ((Component)(Object)original)._gameObject, map);
+            root._name += "(Clone)";
+            foreach (KeyValuePair<Object, Object> pair in map)
             {
-                CopyFields(pair.Key, pair.Value, map);
-            }
-            if ((object)parent != null)
-            {
-                root.transform.SetParentCore(parent, worldPositionStays);
-            }
-            if (!Engine.AwakeningDeferred && root.activeInHierarchy)
-            {
-                foreach (GameObject go in Engine.Subtree(root, true))
+                foreach (FieldInfo f in Engine.ScriptFields(pair.Key.GetType()))
                 {
-                    if (!go._destroyed && go.activeInHierarchy)
-                    {
-                        Engine.AwakenObject(go);
-                    }
+                    f.SetValue(pair.Value, CopyValue(f.GetValue(pair.Key), map));
                 }
             }
-            return map[original];
+            root.transform.SetParent(parent, false);
+            Engine.ActiveChanged(root, false);
+            return (T)map[original];
         }
 
-        private static GameObject CopyTree(GameObject source, Dictionary<Object, Object> map, List<KeyValuePair<Component, Component>> pairs)
+        private static GameObject CopyTree(GameObject source, Dictionary<Object, Object> map)
         {
             GameObject copy = new GameObject(source._name);
             copy._activeSelf = source._activeSelf;
@@ -67,60 +40,40 @@ namespace UnityEngine
             RectTransform st = (RectTransform)source.transform;
             RectTransform ct = (RectTransform)copy.transform;
             map[st] = ct;
-            ct._localPosition = st._localPosition;
-            ct._localRotation = st._localRotation;
-            ct._localScale = st._localScale;
-            ct._sizeDelta = st._sizeDelta;
+            ct.localPosition = st.localPosition;
+            ct.localRotation = st.localRotation;
+            ct.localScale = st.localScale;
+            ct.sizeDelta = st.sizeDelta;
             foreach (Component c in source._components)
             {
-                if (c is Transform || c._destroyed)
+                if (c is Transform)
                 {
                     continue;
                 }
                 Component nc = (Component)RuntimeHelpers.GetUninitializedObject(c.GetType());
                 nc._gameObject = copy;
-                Behaviour b = c as Behaviour;
-                if ((object)b != null)
+                if (c is Behaviour)
                 {
-                    ((Behaviour)nc)._enabled = b._enabled;
+                    ((Behaviour)nc)._enabled = ((Behaviour)c)._enabled;
                 }
                 copy._components.Add(nc);
                 Engine.Register(nc);
                 map[c] = nc;
-                pairs.Add(new KeyValuePair<Component, Component>(c, nc));
             }
             foreach (Transform child in source.transform._children)
             {
-                GameObject childCopy = CopyTree(child.gameObject, map, pairs);
-                childCopy.transform.SetParentCore(ct, false);
+                CopyTree(child.gameObject, map).transform.SetParent(ct, false);
             }
             return copy;
         }
 
-        private static void CopyFields(Component source, Component copy, Dictionary<Object, Object> map)
-        {
-            foreach (FieldInfo f in Engine.ScriptFields(source.GetType()))
-            {
-                f.SetValue(copy, CopyValue(f.GetValue(source), map));
-            }
-        }
-
         private static object CopyValue(object value, Dictionary<Object, Object> map)
         {
-            if (value == null)
+            Type t = value?.GetType();
+            Object mapped;
+            if (value is Object)
             {
-                return null;
-            }
-            Type t = value.GetType();
-            if (t.IsValueType || value is string)
-            {
-                return value;
-            }
-            Object o = value as Object;
-            if ((object)o != null)
-            {
-                Object mapped;
-                return map.TryGetValue(o, out mapped) ? mapped : o;
+                return map.TryGetValue((Object)value, out mapped) ? mapped : value;
             }
             if (value is Delegate)
             {
@@ -130,51 +83,25 @@ namespace UnityEngine
             {
                 return Activator.CreateInstance(t, true);
             }
-            if (Engine.IsList(t))
+            if (value is IList && (t.IsArray || Engine.IsList(t)))
             {
-                IList list = (IList)Activator.CreateInstance(t);
-                foreach (object element in (IList)value)
+                IList source = (IList)value;
+                IList copy = t.IsArray ? (IList)((Array)value).Clone() : (IList)Activator.CreateInstance(t);
+                for (int i = 0; i < source.Count; i++)
                 {
-                    list.Add(CopyValue(element, map));
+                    object element = CopyValue(source[i], map);
+                    if (t.IsArray)
+                    {
+                        copy[i] = element;
+                    }
+                    else
+                    {
+                        copy.Add(element);
+                    }
                 }
-                return list;
+                return copy;
             }
-            if (t.IsArray)
-            {
-                Array source = (Array)value;
-                Array array = Array.CreateInstance(t.GetElementType(), source.Length);
-                for (int i = 0; i < source.Length; i++)
-                {
-                    array.SetValue(CopyValue(source.GetValue(i), map), i);
-                }
-                return array;
-            }
-            if (value is IDictionary)
-            {
-                try
-                {
-                    return Activator.CreateInstance(t, value);
-                }
-                catch (Exception)
-                {
-                    return value;
-                }
-            }
-            if (Engine.IsSerializablePlainClass(t))
-            {
-                return MemberwiseCloneMethod.Invoke(value, null);
-            }
-            return value;
-        }
-
-        /// <summary>Other engine objects (materials, textures...): a shallow copy.</summary>
-        private static Object CloneOther(Object original)
-        {
-            Object copy = (Object)MemberwiseCloneMethod.Invoke(original, null);
-            copy._destroyed = false;
-            copy._instanceId = 0;
-            copy._name = original._name + "(Clone)";
-            return copy;
+            return value != null && Engine.IsSerializablePlainClass(t) ? CloneMethod.Invoke(value, null) : value;
         }
     }
 }

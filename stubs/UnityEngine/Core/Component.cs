@@ -1,11 +1,9 @@
 // Stand-in for the engine's Component, Behaviour and MonoBehaviour (UnityEngine), for running the launcher's scripts off the headset.
-using System;
 using System.Collections;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    /// <summary>Something attached to a GameObject; its name is the GameObject's name.</summary>
+    // Something attached to a GameObject; its name is the GameObject's name.
     public class Component : Object
     {
         // Engine bookkeeping (never copied by Instantiate).
@@ -21,7 +19,13 @@ namespace UnityEngine
 
         public Transform transform
         {
-            get { return (object)_gameObject == null ? null : _gameObject.transform; }
+            get { return _gameObject?.transform; }
+        }
+
+        // Not destroyed and on an object active in the hierarchy.
+        internal bool Runs
+        {
+            get { return !_destroyed && (object)_gameObject != null && _gameObject.activeInHierarchy; }
         }
 
         internal override string GetName()
@@ -46,53 +50,23 @@ namespace UnityEngine
             return _gameObject.GetComponent<T>();
         }
 
-        public Component GetComponent(Type type)
-        {
-            return _gameObject.GetComponent(type);
-        }
-
         public T[] GetComponents<T>()
         {
             return _gameObject.GetComponents<T>();
         }
 
-        public void GetComponents<T>(List<T> results)
+        public T GetComponentInChildren<T>()
         {
-            _gameObject.GetComponents(results);
-        }
-
-        public Component[] GetComponents(Type type)
-        {
-            return _gameObject.GetComponents(type);
-        }
-
-        public T GetComponentInChildren<T>(bool includeInactive = false)
-        {
-            return _gameObject.GetComponentInChildren<T>(includeInactive);
-        }
-
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false)
-        {
-            return _gameObject.GetComponentsInChildren<T>(includeInactive);
+            return _gameObject.GetComponentInChildren<T>();
         }
 
         public T GetComponentInParent<T>()
         {
             return _gameObject.GetComponentInParent<T>();
         }
-
-        public void SendMessage(string methodName)
-        {
-            _gameObject.SendMessage(methodName);
-        }
-
-        public void SendMessage(string methodName, object value)
-        {
-            _gameObject.SendMessage(methodName, value);
-        }
     }
 
-    /// <summary>A component that can be enabled; toggling calls OnEnable/OnDisable while active and awake.</summary>
+    // A component that can be enabled; toggling calls OnEnable/OnDisable while active and awake.
     public class Behaviour : Component
     {
         internal bool _enabled = true;
@@ -107,19 +81,11 @@ namespace UnityEngine
                     return;
                 }
                 _enabled = value;
-                if (_destroyed || (object)_gameObject == null)
+                if (value && _awoken)
                 {
-                    return;
+                    Engine.Activate(this);
                 }
-                if (value)
-                {
-                    if (_awoken && !_enableCalled && _gameObject.activeInHierarchy)
-                    {
-                        _enableCalled = true;
-                        Engine.Call(this, "OnEnable");
-                    }
-                }
-                else if (_enableCalled)
+                else if (!value && _enableCalled)
                 {
                     _enableCalled = false;
                     Engine.Call(this, "OnDisable");
@@ -133,31 +99,13 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>Base of scripts: lifecycle callbacks by name, and coroutines.</summary>
+    // Base of scripts: lifecycle callbacks by name, and coroutines.
     public class MonoBehaviour : Behaviour
     {
-        /// <summary>
-        /// Runs routine at once up to its first yield. Returns null (with an error) when the object
-        /// is inactive, as the engine does.
-        /// </summary>
+        // Runs routine at once up to its first yield; null (with an error) on an inactive object.
         public Coroutine StartCoroutine(IEnumerator routine)
         {
             return CoroutineRunner.Start(this, routine);
-        }
-
-        public void StopCoroutine(Coroutine routine)
-        {
-            CoroutineRunner.Stop(routine);
-        }
-
-        public void StopCoroutine(IEnumerator routine)
-        {
-            CoroutineRunner.Stop(this, routine);
-        }
-
-        public void StopAllCoroutines()
-        {
-            CoroutineRunner.StopAll(this);
         }
     }
 }

@@ -3,49 +3,28 @@ using System;
 
 namespace UnityEngine
 {
-    /// <summary>Each call writes one line to Console.Out (a host may redirect it with Console.SetOut).</summary>
+    // Each call writes one line to Console.Out (a host may redirect it with Console.SetOut).
     public static class Debug
     {
         public static void Log(object message)
         {
-            Write(Text(message));
+            Console.Out.WriteLine(message == null ? "Null" : message.ToString());
         }
 
         public static void LogWarning(object message)
         {
-            Write("Warning: " + Text(message));
+            Log("Warning: " + (message ?? "Null"));
         }
 
         public static void LogError(object message)
         {
-            Write("Error: " + Text(message));
+            Log("Error: " + (message ?? "Null"));
         }
 
-        public static void LogException(Exception exception)
+        public static void LogException(Exception e)
         {
-            if (exception == null)
-            {
-                Write("Exception: Null");
-                return;
-            }
-            string at = exception.TargetSite != null && exception.TargetSite.DeclaringType != null
-                ? " (at " + exception.TargetSite.DeclaringType.FullName + "." + exception.TargetSite.Name + ")"
-                : "";
-            Write("Exception: " + exception.GetType().Name + ": " + exception.Message + at);
-        }
-
-        private static string Text(object message)
-        {
-            if (message == null)
-            {
-                return "Null";
-            }
-            return message.ToString();
-        }
-
-        private static void Write(string line)
-        {
-            Console.Out.WriteLine(line);
+            Type at = e.TargetSite?.DeclaringType;
+            Log("Exception: " + e.GetType().Name + ": " + e.Message + (at == null ? "" : " (at " + at.FullName + "." + e.TargetSite.Name + ")"));
         }
     }
 }

@@ -7,20 +7,19 @@ using UnityEngine.Events;
 
 namespace UnityEngine
 {
-    /// <summary>
-    /// Live objects in creation order, lifecycle callbacks found by name, activation, destruction
-    /// and the serialized-field setup of new components.
-    /// </summary>
+    // Live objects in creation order, callbacks by name, activation, destruction, serialized-field setup.
     internal static class Engine
     {
-        private const BindingFlags DeclaredInstance =
+        internal const BindingFlags DeclaredInstance =
             BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
 
+        private static readonly Type[] EngineBases =
+            { typeof(Component), typeof(Behaviour), typeof(MonoBehaviour), typeof(Transform), typeof(RectTransform), typeof(GameObject) };
         private static readonly List<Object> Live = new List<Object>();
         private static readonly List<Object> DestroyQueue = new List<Object>();
         private static readonly Dictionary<(Type, string), MethodInfo> Callbacks = new Dictionary<(Type, string), MethodInfo>();
 
-        /// <summary>True while a scene's build runs: new components are not awoken until it ends.</summary>
+        // True while a scene's build runs: new components are awoken when it ends.
         internal static bool AwakeningDeferred;
 
         internal static void Register(Object o)
@@ -28,116 +27,47 @@ namespace UnityEngine
             Live.Add(o);
         }
 
-        /// <summary>A copy of the live objects in creation order.</summary>
         internal static List<Object> Snapshot()
         {
             Live.RemoveAll(o => o._destroyed);
             return new List<Object>(Live);
         }
 
-        /// <summary>GameObjects and components count for Find* only while active in the hierarchy.</summary>
-        internal static bool IsFindable(Object o)
-        {
-            if (o._destroyed)
-            {
-                return false;
-            }
-            GameObject go = o as GameObject;
-            if ((object)go == null && o is Component)
-            {
-                go = ((Component)o)._gameObject;
-            }
-            return (object)go != null && go.activeInHierarchy;
-        }
-
-        // ---- callbacks ----
-
-        /// <summary>The parameterless instance method `name` of type or a base class, any visibility.</summary>
-        internal static MethodInfo FindCallback(Type type, string name)
-        {
-            MethodInfo found;
-            if (Callbacks.TryGetValue((type, name), out found))
-            {
-                return found;
-            }
-            for (Type t = type; t != null && t != typeof(Object); t = t.BaseType)
-            {
-                found = t.GetMethod(name, DeclaredInstance, null, Type.EmptyTypes, null);
-                if (found != null)
-                {
-                    break;
-                }
-            }
-            Callbacks[(type, name)] = found;
-            return found;
-        }
-
-        /// <summary>Calls the callback `name` on c if it has one; exceptions are logged.</summary>
+        // Calls c's parameterless method `name` (any visibility, base classes too); a returned IEnumerator runs as a coroutine.
         internal static void Call(Component c, string name)
         {
-            MethodInfo m = FindCallback(c.GetType(), name);
-            if (m == null)
+            Type type = c.GetType();
+            MethodInfo m;
+            if (!Callbacks.TryGetValue((type, name), out m))
             {
-                return;
+                for (Type t = type; m == null && t != typeof(Object); t = t.BaseType)
+                {
+                    m = t.GetMethod(name, DeclaredInstance, null, Type.EmptyTypes, null);
+                }
+                Callbacks[(type, name)] = m;
             }
+            IEnumerator routine = m == null ? null : Invoke(c, m, null) as IEnumerator;
+            if (routine != null && c is MonoBehaviour)
+            {
+                ((MonoBehaviour)c).StartCoroutine(routine);
+            }
+        }
+
+        // Exceptions thrown by the called method are logged, as the engine does.
+        internal static object Invoke(Component c, MethodInfo m, object[] args)
+        {
             try
             {
-                object result = m.Invoke(c, BindingFlags.DoNotWrapExceptions, null, null, null);
-                IEnumerator routine = result as IEnumerator;
-                MonoBehaviour mb = c as MonoBehaviour;
-                if (routine != null && (object)mb != null)
-                {
-                    mb.StartCoroutine(routine);
-                }
+                return m.Invoke(c, BindingFlags.DoNotWrapExceptions, null, args, null);
             }
             catch (Exception e)
             {
                 Debug.LogException(e);
+                return null;
             }
         }
 
-        /// <summary>The method SendMessage calls: one parameter fitting value, else none.</summary>
-        internal static MethodInfo FindMessageMethod(Type type, string name, object value)
-        {
-            for (Type t = type; t != null && t != typeof(Object); t = t.BaseType)
-            {
-                MethodInfo noArgs = null;
-                foreach (MethodInfo m in t.GetMethods(DeclaredInstance))
-                {
-                    if (m.Name != name)
-                    {
-                        continue;
-                    }
-                    ParameterInfo[] ps = m.GetParameters();
-                    if (ps.Length == 1 && Fits(ps[0].ParameterType, value))
-                    {
-                        return m;
-                    }
-                    if (ps.Length == 0)
-                    {
-                        noArgs = m;
-                    }
-                }
-                if (noArgs != null)
-                {
-                    return noArgs;
-                }
-            }
-            return null;
-        }
-
-        private static bool Fits(Type parameterType, object value)
-        {
-            if (value == null)
-            {
-                return !parameterType.IsValueType || Nullable.GetUnderlyingType(parameterType) != null;
-            }
-            return parameterType.IsInstanceOfType(value);
-        }
-
-        // ---- activation ----
-
-        /// <summary>Awake (once), then OnEnable when enabled and still active in the hierarchy.</summary>
+        // Awake once, then OnEnable when enabled and still active in the hierarchy.
         internal static void Activate(Component c)
         {
             if (c._destroyed || (object)c._gameObject == null)
@@ -149,23 +79,15 @@ namespace UnityEngine
                 c._awoken = true;
                 Call(c, "Awake");
             }
-            if (c._destroyed || !c._gameObject.activeInHierarchy)
-            {
-                return;
-            }
             Behaviour b = c as Behaviour;
-            if ((object)b != null && !b._enabled)
-            {
-                return;
-            }
-            if (!c._enableCalled)
+            if (c.Runs && !c._enableCalled && ((object)b == null || b._enabled))
             {
                 c._enableCalled = true;
                 Call(c, "OnEnable");
             }
         }
 
-        /// <summary>OnDisable when enabled, and the component's coroutines stop.</summary>
+        // OnDisable when enabled; the component's coroutines stop.
         private static void Deactivate(Component c)
         {
             if (c._enableCalled)
@@ -173,14 +95,9 @@ namespace UnityEngine
                 c._enableCalled = false;
                 Call(c, "OnDisable");
             }
-            MonoBehaviour mb = c as MonoBehaviour;
-            if ((object)mb != null)
-            {
-                CoroutineRunner.StopAll(mb);
-            }
+            CoroutineRunner.StopAll(c);
         }
 
-        /// <summary>Awakens and enables the components of one object, in order.</summary>
         internal static void AwakenObject(GameObject go)
         {
             foreach (Component c in go._components.ToArray())
@@ -193,113 +110,76 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>
-        /// root and its descendants depth-first; with pruneInactive, a descendant whose activeSelf is
-        /// false is left out with its subtree.
-        /// </summary>
+        // root and its descendants depth-first; with pruneInactive, without subtrees whose activeSelf is false.
         internal static List<GameObject> Subtree(GameObject root, bool pruneInactive)
         {
-            List<GameObject> result = new List<GameObject>();
-            AddSubtree(root, pruneInactive, result);
+            List<GameObject> result = new List<GameObject> { root };
+            foreach (Transform child in root.transform._children.ToArray())
+            {
+                if (!pruneInactive || child.gameObject._activeSelf)
+                {
+                    result.AddRange(Subtree(child.gameObject, pruneInactive));
+                }
+            }
             return result;
         }
 
-        private static void AddSubtree(GameObject go, bool pruneInactive, List<GameObject> result)
+        // Callbacks for go's subtree when its activeInHierarchy is no longer wasActive.
+        internal static void ActiveChanged(GameObject go, bool wasActive)
         {
-            result.Add(go);
-            foreach (Transform child in go.transform._children.ToArray())
+            bool nowActive = go.activeInHierarchy;
+            if (nowActive == wasActive || (nowActive && AwakeningDeferred))
             {
-                GameObject cg = child.gameObject;
-                if (!pruneInactive || cg._activeSelf)
+                return;
+            }
+            foreach (GameObject o in Subtree(go, true))
+            {
+                if (nowActive)
                 {
-                    AddSubtree(cg, pruneInactive, result);
+                    AwakenObject(o);
+                }
+                else
+                {
+                    Array.ForEach(o._components.ToArray(), Deactivate);
                 }
             }
         }
 
-        /// <summary>go just became active (or inactive) in the hierarchy, with its active subtree.</summary>
-        internal static void OnHierarchyActiveChanged(GameObject go, bool nowActive)
-        {
-            List<GameObject> affected = Subtree(go, true);
-            if (nowActive)
-            {
-                if (AwakeningDeferred)
-                {
-                    return;
-                }
-                foreach (GameObject o in affected)
-                {
-                    if (!o._destroyed && o.activeInHierarchy)
-                    {
-                        AwakenObject(o);
-                    }
-                }
-            }
-            else
-            {
-                foreach (GameObject o in affected)
-                {
-                    foreach (Component c in o._components.ToArray())
-                    {
-                        Deactivate(c);
-                    }
-                }
-            }
-        }
-
-        /// <summary>After a scene build: every object active in the hierarchy, in creation order.</summary>
         internal static void AwakenAll()
         {
             foreach (Object o in Snapshot())
             {
-                GameObject go = o as GameObject;
-                if ((object)go != null && !go._destroyed && go.activeInHierarchy)
+                if (o is GameObject)
                 {
-                    AwakenObject(go);
+                    AwakenObject((GameObject)o);
                 }
             }
         }
 
-        // ---- frame ----
-
-        /// <summary>Start for components not yet started, then Update, over one snapshot.</summary>
+        // Start for components not yet started, then Update, over one snapshot.
         internal static void RunStartAndUpdate()
         {
             List<Object> snapshot = Snapshot();
-            foreach (Object o in snapshot)
+            foreach (bool start in new[] { true, false })
             {
-                Component c = o as Component;
-                if ((object)c != null && !c._started && Runs(c))
+                foreach (Object o in snapshot)
                 {
-                    c._started = true;
-                    Call(c, "Start");
-                }
-            }
-            foreach (Object o in snapshot)
-            {
-                Component c = o as Component;
-                if ((object)c != null && c._started && Runs(c))
-                {
-                    Call(c, "Update");
+                    Component c = o as Component;
+                    if ((object)c != null && c._started != start && c._enableCalled && c.Runs)
+                    {
+                        c._started = true;
+                        Call(c, start ? "Start" : "Update");
+                    }
                 }
             }
         }
-
-        /// <summary>Enabled, awake and on an object active in the hierarchy.</summary>
-        private static bool Runs(Component c)
-        {
-            return !c._destroyed && c._enableCalled && (object)c._gameObject != null && c._gameObject.activeInHierarchy;
-        }
-
-        // ---- destruction ----
 
         internal static void QueueDestroy(Object o)
         {
-            if ((object)o == null || o._destroyed || DestroyQueue.Contains(o))
+            if (o != null && !DestroyQueue.Contains(o))
             {
-                return;
+                DestroyQueue.Add(o);
             }
-            DestroyQueue.Add(o);
         }
 
         internal static void ProcessDestroyQueue()
@@ -311,7 +191,7 @@ namespace UnityEngine
             DestroyQueue.Clear();
         }
 
-        internal static void DestroyNow(Object o)
+        private static void DestroyNow(Object o)
         {
             if (o._destroyed)
             {
@@ -320,73 +200,44 @@ namespace UnityEngine
             if (o is GameObject)
             {
                 DestroyGameObject((GameObject)o);
+                return;
             }
-            else if (o is Component)
+            Component c = o as Component;
+            if ((object)c != null)
             {
-                DestroyComponent((Component)o);
+                Deactivate(c);
+                if (c._awoken)
+                {
+                    Call(c, "OnDestroy");
+                }
+                c._gameObject?._components.Remove(c);
             }
-            else
-            {
-                o._destroyed = true;
-            }
+            o._destroyed = true;
         }
 
-        /// <summary>OnDisable for the whole subtree, then OnDestroy, then it leaves its parent.</summary>
+        // OnDisable for the whole subtree, then OnDestroy, then it leaves its parent.
         private static void DestroyGameObject(GameObject go)
         {
             List<GameObject> all = Subtree(go, false);
-            foreach (GameObject o in all)
+            List<Component> components = new List<Component>();
+            all.ForEach(o => components.AddRange(o._components));
+            components.ForEach(Deactivate);
+            foreach (Component c in components)
             {
-                foreach (Component c in o._components.ToArray())
+                if (!c._destroyed && c._awoken)
                 {
-                    Deactivate(c);
+                    Call(c, "OnDestroy");
                 }
             }
             foreach (GameObject o in all)
             {
-                foreach (Component c in o._components.ToArray())
-                {
-                    if (!c._destroyed && c._awoken)
-                    {
-                        Call(c, "OnDestroy");
-                    }
-                }
-            }
-            foreach (GameObject o in all)
-            {
-                foreach (Component c in o._components)
-                {
-                    c._destroyed = true;
-                }
+                o._components.ForEach(c => c._destroyed = true);
                 o._destroyed = true;
             }
-            Transform parent = go.transform._parent;
-            if ((object)parent != null)
-            {
-                parent._children.Remove(go.transform);
-            }
+            go.transform._parent?._children.Remove(go.transform);
         }
 
-        private static void DestroyComponent(Component c)
-        {
-            if (c is Transform)
-            {
-                Debug.LogError("Can't destroy Transform component of '" + c.name + "'.");
-                return;
-            }
-            Deactivate(c);
-            if (c._awoken)
-            {
-                Call(c, "OnDestroy");
-            }
-            c._destroyed = true;
-            if ((object)c._gameObject != null)
-            {
-                c._gameObject._components.Remove(c);
-            }
-        }
-
-        /// <summary>Destroys at once every root object (with its subtree) not kept by DontDestroyOnLoad.</summary>
+        // Destroys at once every root object (with its subtree), those kept by DontDestroyOnLoad only when asked.
         internal static void DestroyScene(bool includeDontDestroyOnLoad)
         {
             foreach (Object o in Snapshot())
@@ -404,72 +255,50 @@ namespace UnityEngine
         {
             AwakeningDeferred = false;
             DestroyScene(true);
-            foreach (Object o in Snapshot())
-            {
-                DestroyNow(o);
-            }
+            Snapshot().ForEach(DestroyNow);
             Live.Clear();
             DestroyQueue.Clear();
             CoroutineRunner.Clear();
         }
 
-        // ---- serialized fields ----
-
-        /// <summary>
-        /// As the engine's serializer: null public or [SerializeField] fields holding a List, a
-        /// UnityEvent or a [Serializable] plain class get a new instance.
-        /// </summary>
+        // As the engine's serializer: null serialized fields holding a List, a UnityEvent or a [Serializable] class get one.
         internal static void InitSerializedFields(Component c)
         {
             foreach (FieldInfo f in ScriptFields(c.GetType()))
             {
-                if ((!f.IsPublic && !f.IsDefined(typeof(SerializeField), true)) || f.IsDefined(typeof(NonSerializedAttribute), false) || f.IsInitOnly)
-                {
-                    continue;
-                }
-                if (f.GetValue(c) != null)
-                {
-                    continue;
-                }
                 Type t = f.FieldType;
-                bool create = IsList(t)
-                    || (typeof(UnityEventBase).IsAssignableFrom(t) && !t.IsAbstract && !t.ContainsGenericParameters)
-                    || IsSerializablePlainClass(t);
-                if (!create)
+                if (IsSerialized(f) && f.GetValue(c) == null && (IsList(t) || IsSerializablePlainClass(t)
+                    || (typeof(UnityEventBase).IsAssignableFrom(t) && !t.IsAbstract && !t.ContainsGenericParameters)))
                 {
-                    continue;
-                }
-                try
-                {
-                    f.SetValue(c, Activator.CreateInstance(t, true));
-                }
-                catch (Exception)
-                {
-                    // A type without a usable parameterless constructor stays null.
+                    try
+                    {
+                        f.SetValue(c, Activator.CreateInstance(t, true));
+                    }
+                    catch (Exception)
+                    {
+                        // No usable parameterless constructor: stays null.
+                    }
                 }
             }
         }
 
-        /// <summary>Instance fields of the script's own classes (the engine base classes left out).</summary>
-        internal static IEnumerable<FieldInfo> ScriptFields(Type type)
+        // Instance fields of the script's own classes, base classes first (the engine base classes left out).
+        internal static List<FieldInfo> ScriptFields(Type type)
         {
+            List<FieldInfo> fields = new List<FieldInfo>();
             for (Type t = type; t != null && t != typeof(Object); t = t.BaseType)
             {
-                if (IsEngineBase(t))
+                if (Array.IndexOf(EngineBases, t) < 0)
                 {
-                    continue;
-                }
-                foreach (FieldInfo f in t.GetFields(DeclaredInstance))
-                {
-                    yield return f;
+                    fields.InsertRange(0, t.GetFields(DeclaredInstance));
                 }
             }
+            return fields;
         }
 
-        internal static bool IsEngineBase(Type t)
+        internal static bool IsSerialized(FieldInfo f)
         {
-            return t == typeof(Object) || t == typeof(Component) || t == typeof(Behaviour) || t == typeof(MonoBehaviour)
-                || t == typeof(Transform) || t == typeof(RectTransform) || t == typeof(GameObject);
+            return (f.IsPublic || f.IsDefined(typeof(SerializeField), true)) && !f.IsDefined(typeof(NonSerializedAttribute), false) && !f.IsInitOnly;
         }
 
         internal static bool IsList(Type t)
@@ -477,12 +306,10 @@ namespace UnityEngine
             return t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>);
         }
 
-        /// <summary>A [Serializable] class of the project (not an engine object, not a system type).</summary>
+        // A [Serializable] class of the project (not an engine object, not a system type).
         internal static bool IsSerializablePlainClass(Type t)
         {
-            return t.IsClass
-                && !t.IsAbstract
-                && !t.ContainsGenericParameters
+            return t.IsClass && !t.IsAbstract && !t.ContainsGenericParameters
                 && t.IsDefined(typeof(SerializableAttribute), false)
                 && !typeof(Object).IsAssignableFrom(t)
                 && !typeof(Delegate).IsAssignableFrom(t)

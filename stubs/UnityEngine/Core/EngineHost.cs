@@ -4,20 +4,17 @@ using UnityEngine.SceneManagement;
 
 namespace UnityEngine
 {
-    /// <summary>Host API: runs frames of a fixed 1/60 s step, and resets the engine for tests.</summary>
+    // Host API: runs frames of a fixed 1/60 s step, and resets the engine for tests.
     public static class EngineHost
     {
-        /// <summary>
-        /// One frame: time advances; Start for components not yet started; Update; coroutines
-        /// resume; the scene loader's step; end-of-frame coroutines; queued destroys.
-        /// </summary>
         public static void Frame()
         {
-            Time.Advance();
+            Time.frameCount++;
+            Time.Now += 1.0 / 60.0;
             Engine.RunStartAndUpdate();
-            CoroutineRunner.ResumePhase();
+            CoroutineRunner.Resume(false);
             SceneManager.FrameStep();
-            CoroutineRunner.EndOfFramePhase();
+            CoroutineRunner.Resume(true);
             Engine.ProcessDestroyQueue();
         }
 
@@ -29,24 +26,20 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>ceil(seconds * 60) frames (float noise such as 2.2f * 60 = 132.00003 ignored).</summary>
+        // ceil(seconds * 60) frames, float noise such as 2.2f * 60 = 132.00003 ignored.
         public static void RunSeconds(float seconds)
         {
             RunFrames((int)Math.Ceiling(seconds * 60.0 - 1e-3));
         }
 
-        /// <summary>
-        /// Destroys every live object (with OnDisable/OnDestroy), zeroes the clock, clears Input
-        /// (with the gyroscope support flag and the screen size), the registered scenes and the
-        /// active scene; PlayerPrefs are read from their file again on next use.
-        /// </summary>
+        // Destroys every object (with callbacks); clears the clock, Input, the scenes and the PlayerPrefs read.
         public static void Reset()
         {
             Engine.Reset();
-            Time.Reset();
+            Time.frameCount = 0;
+            Time.Now = 0;
             Input.Reset();
-            SystemInfo.Reset();
-            Screen.Reset();
+            SystemInfo.supportsGyroscope = false;
             SceneManager.Reset();
             PlayerPrefs.Unload();
         }

@@ -1,41 +1,26 @@
 // Stand-in for the engine's GameObject (UnityEngine), for running the launcher's scripts off the headset.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 
 namespace UnityEngine
 {
-    /// <summary>
-    /// A named node of the scene tree holding components. Every GameObject has a RectTransform as
-    /// its transform; a new one is active and sits at the root.
-    /// </summary>
+    // A named node of the scene tree holding components; its transform is a RectTransform. A new one is active, at the root.
     public sealed class GameObject : Object
     {
         internal readonly List<Component> _components = new List<Component>();
         internal bool _activeSelf = true;
         internal bool _dontDestroyOnLoad;
-        private readonly RectTransform _transform;
-
-        public GameObject() : this("New Game Object")
-        {
-        }
+        private readonly RectTransform _transform = new RectTransform();
 
         public GameObject(string name)
         {
             _name = name;
             Engine.Register(this);
-            _transform = new RectTransform();
             _transform._gameObject = this;
             _components.Add(_transform);
             Engine.Register(_transform);
-        }
-
-        public GameObject(string name, params Type[] components) : this(name)
-        {
-            foreach (Type t in components)
-            {
-                AddComponent(t);
-            }
         }
 
         public Transform transform
@@ -55,34 +40,14 @@ namespace UnityEngine
 
         public bool activeInHierarchy
         {
-            get
-            {
-                if (!_activeSelf)
-                {
-                    return false;
-                }
-                Transform parent = _transform._parent;
-                return (object)parent == null || parent.gameObject.activeInHierarchy;
-            }
+            get { return _activeSelf && ((object)_transform._parent == null || _transform._parent.gameObject.activeInHierarchy); }
         }
 
-        /// <summary>
-        /// Becoming active in the hierarchy awakens and enables the subtree's components; becoming
-        /// inactive disables them and stops their coroutines.
-        /// </summary>
         public void SetActive(bool value)
         {
-            if (_activeSelf == value)
-            {
-                return;
-            }
             bool before = activeInHierarchy;
             _activeSelf = value;
-            bool after = activeInHierarchy;
-            if (before != after)
-            {
-                Engine.OnHierarchyActiveChanged(this, after);
-            }
+            Engine.ActiveChanged(this, before);
         }
 
         public T AddComponent<T>() where T : Component
@@ -90,10 +55,7 @@ namespace UnityEngine
             return (T)AddComponent(typeof(T));
         }
 
-        /// <summary>
-        /// Adds the [RequireComponent] types first when absent; on an object active in the hierarchy
-        /// the new component gets Awake then OnEnable at once (unless a scene build defers it).
-        /// </summary>
+        // Adds the [RequireComponent] types first; on an active object Awake and OnEnable run at once (unless a scene build defers them).
         public Component AddComponent(Type componentType)
         {
             if (typeof(Transform).IsAssignableFrom(componentType))
@@ -102,18 +64,10 @@ namespace UnityEngine
             }
             foreach (RequireComponent req in componentType.GetCustomAttributes(typeof(RequireComponent), true))
             {
-                foreach (Type needed in new[] { req.m_Type0, req.m_Type1, req.m_Type2 })
+                if (GetComponent(req.m_Type0) == null)
                 {
-                    if (needed != null && (object)GetComponent(needed) == null)
-                    {
-                        AddComponent(needed);
-                    }
+                    AddComponent(req.m_Type0);
                 }
-            }
-            if (componentType.IsAbstract || !typeof(Component).IsAssignableFrom(componentType))
-            {
-                Debug.LogError("AddComponent: cannot add " + componentType.FullName + " to " + name);
-                return null;
             }
             Component c = (Component)Activator.CreateInstance(componentType, true);
             c._gameObject = this;
@@ -129,113 +83,32 @@ namespace UnityEngine
 
         public T GetComponent<T>()
         {
-            foreach (Component c in _components)
-            {
-                if (c is T t && !c._destroyed)
-                {
-                    return t;
-                }
-            }
-            return default(T);
+            return (T)(object)GetComponent(typeof(T));
         }
 
         public Component GetComponent(Type type)
         {
-            foreach (Component c in _components)
-            {
-                if (type.IsInstanceOfType(c) && !c._destroyed)
-                {
-                    return c;
-                }
-            }
-            return null;
+            return _components.FirstOrDefault(c => type.IsInstanceOfType(c) && !c._destroyed);
         }
 
         public T[] GetComponents<T>()
         {
-            List<T> result = new List<T>();
-            GetComponents(result);
-            return result.ToArray();
+            return _components.Where(c => !c._destroyed).OfType<T>().ToArray();
         }
 
-        public void GetComponents<T>(List<T> results)
+        // This object always, then its descendants depth-first while they are active in the hierarchy.
+        public T GetComponentInChildren<T>()
         {
-            results.Clear();
-            foreach (Component c in _components)
-            {
-                if (c is T t && !c._destroyed)
-                {
-                    results.Add(t);
-                }
-            }
+            return GetComponentsInChildren<T>().FirstOrDefault();
         }
 
-        public Component[] GetComponents(Type type)
+        public T[] GetComponentsInChildren<T>()
         {
-            List<Component> result = new List<Component>();
-            foreach (Component c in _components)
-            {
-                if (type.IsInstanceOfType(c) && !c._destroyed)
-                {
-                    result.Add(c);
-                }
-            }
-            return result.ToArray();
+            return Engine.Subtree(this, true).Where(go => ReferenceEquals(go, this) || go.activeInHierarchy)
+                .SelectMany(go => go.GetComponents<T>()).ToArray();
         }
 
-        /// <summary>
-        /// Searches this object always, then its descendants depth-first, entering a descendant only
-        /// while it is active in the hierarchy (or when includeInactive).
-        /// </summary>
-        public T GetComponentInChildren<T>(bool includeInactive = false)
-        {
-            T own = GetComponent<T>();
-            if (own != null)
-            {
-                return own;
-            }
-            foreach (Transform child in _transform._children)
-            {
-                GameObject go = child.gameObject;
-                if (!includeInactive && !go.activeInHierarchy)
-                {
-                    continue;
-                }
-                T found = go.GetComponentInChildren<T>(includeInactive);
-                if (found != null)
-                {
-                    return found;
-                }
-            }
-            return default(T);
-        }
-
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false)
-        {
-            List<T> result = new List<T>();
-            CollectInChildren(result, includeInactive);
-            return result.ToArray();
-        }
-
-        private void CollectInChildren<T>(List<T> result, bool includeInactive)
-        {
-            foreach (Component c in _components)
-            {
-                if (c is T t && !c._destroyed)
-                {
-                    result.Add(t);
-                }
-            }
-            foreach (Transform child in _transform._children)
-            {
-                if (includeInactive || child.gameObject.activeInHierarchy)
-                {
-                    child.gameObject.CollectInChildren(result, includeInactive);
-                }
-            }
-        }
-
-        /// <summary>Searches this object, then its parents up to the root.</summary>
+        // This object, then its parents up to the root.
         public T GetComponentInParent<T>()
         {
             for (Transform t = _transform; (object)t != null; t = t._parent)
@@ -249,15 +122,7 @@ namespace UnityEngine
             return default(T);
         }
 
-        public void SendMessage(string methodName)
-        {
-            SendMessage(methodName, null);
-        }
-
-        /// <summary>
-        /// Calls the method named methodName (any visibility, declared on the type or a base class)
-        /// on every component of this object; not delivered while the object is inactive.
-        /// </summary>
+        // Calls the method methodName (any visibility, base classes too) on each component; nothing while inactive.
         public void SendMessage(string methodName, object value)
         {
             if (_destroyed || !activeInHierarchy)
@@ -267,24 +132,11 @@ namespace UnityEngine
             bool received = false;
             foreach (Component c in _components.ToArray())
             {
-                if (c._destroyed)
+                MethodInfo m = c._destroyed ? null : MessageMethod(c.GetType(), methodName, value);
+                if (m != null)
                 {
-                    continue;
-                }
-                MethodInfo m = Engine.FindMessageMethod(c.GetType(), methodName, value);
-                if (m == null)
-                {
-                    continue;
-                }
-                received = true;
-                object[] args = m.GetParameters().Length == 0 ? null : new[] { value };
-                try
-                {
-                    m.Invoke(c, BindingFlags.DoNotWrapExceptions, null, args, null);
-                }
-                catch (Exception e)
-                {
-                    Debug.LogException(e);
+                    received = true;
+                    Engine.Invoke(c, m, m.GetParameters().Length == 0 ? null : new[] { value });
                 }
             }
             if (!received)
@@ -293,49 +145,47 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>
-        /// Finds an active object by name, or by a path "a/b" whose last parts match the object and
-        /// its parents ("/a/b" requires a to be a root).
-        /// </summary>
-        public static GameObject Find(string name)
+        // The method taking one parameter that fits value, else none; the most derived class first.
+        private static MethodInfo MessageMethod(Type type, string name, object value)
         {
-            if (name == null)
+            for (Type t = type; t != typeof(Object); t = t.BaseType)
             {
-                return null;
-            }
-            bool rooted = name.StartsWith("/", StringComparison.Ordinal);
-            string[] parts = name.Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries);
-            if (parts.Length == 0)
-            {
-                return null;
-            }
-            foreach (Object o in Engine.Snapshot())
-            {
-                GameObject go = o as GameObject;
-                if ((object)go == null || go._destroyed || !go.activeInHierarchy)
+                MethodInfo noArgs = null;
+                foreach (MethodInfo m in t.GetMethods(Engine.DeclaredInstance).Where(m => m.Name == name))
                 {
-                    continue;
+                    ParameterInfo[] ps = m.GetParameters();
+                    if (ps.Length == 1 && (ps[0].ParameterType.IsInstanceOfType(value) || (value == null && !ps[0].ParameterType.IsValueType)))
+                    {
+                        return m;
+                    }
+                    noArgs = ps.Length == 0 ? m : noArgs;
                 }
-                if (PathMatches(go, parts, rooted))
+                if (noArgs != null)
                 {
-                    return go;
+                    return noArgs;
                 }
             }
             return null;
         }
 
-        private static bool PathMatches(GameObject go, string[] parts, bool rooted)
+        // An active object by name or by a path "a/b" matching it and its parents ("/a/b": a is a root).
+        public static GameObject Find(string name)
         {
-            Transform t = go._transform;
-            for (int i = parts.Length - 1; i >= 0; i--)
+            string[] parts = (name ?? "").Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries);
+            foreach (GameObject go in Engine.Snapshot().OfType<GameObject>())
             {
-                if ((object)t == null || t.gameObject._name != parts[i])
+                Transform t = go._transform;
+                int i = parts.Length - 1;
+                for (; i >= 0 && (object)t != null && t.gameObject._name == parts[i]; i--)
                 {
-                    return false;
+                    t = t._parent;
                 }
-                t = t._parent;
+                if (parts.Length > 0 && i < 0 && go.activeInHierarchy && (name[0] != '/' || (object)t == null))
+                {
+                    return go;
+                }
             }
-            return !rooted || (object)t == null;
+            return null;
         }
     }
 }

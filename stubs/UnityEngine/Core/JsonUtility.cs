@@ -2,21 +2,17 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Serialization;
 
 namespace UnityEngine
 {
-    /// <summary>
-    /// JSON of the serialized fields only (public and [SerializeField], no properties), as the
-    /// engine's serializer: lists and [Serializable] classes left null are filled in on reading,
-    /// null strings and lists are written as "" and [].
-    /// </summary>
+    // JSON of the serialized fields only, as the engine's serializer: null lists and [Serializable] classes are filled in
+    // on reading, null strings and lists written as "" and [].
     public static class JsonUtility
     {
-        private const int MaxDepth = 8;
-
         private static readonly JsonSerializerSettings Settings = new JsonSerializerSettings
         {
             ContractResolver = new SerializedFieldsResolver(),
@@ -25,22 +21,17 @@ namespace UnityEngine
             ReferenceLoopHandling = ReferenceLoopHandling.Ignore,
         };
 
-        /// <summary>"null" or empty text gives null; text that is not a JSON object throws ArgumentException.</summary>
+        // "null" or empty text gives null; text that is not a JSON object throws ArgumentException.
         public static T FromJson<T>(string json)
-        {
-            return (T)FromJson(json, typeof(T));
-        }
-
-        public static object FromJson(string json, Type type)
         {
             if (string.IsNullOrWhiteSpace(json) || json.Trim() == "null")
             {
-                return null;
+                return default(T);
             }
-            object result;
+            T result;
             try
             {
-                result = JsonConvert.DeserializeObject(json, type, Settings);
+                result = JsonConvert.DeserializeObject<T>(json, Settings);
             }
             catch (JsonException e)
             {
@@ -52,57 +43,18 @@ namespace UnityEngine
 
         public static string ToJson(object obj)
         {
-            return ToJson(obj, false);
+            return obj == null ? "" : JsonConvert.SerializeObject(obj, Formatting.None, Settings);
         }
 
-        public static string ToJson(object obj, bool prettyPrint)
+        private static List<MemberInfo> SerializedFields(Type type)
         {
-            if (obj == null)
-            {
-                return "";
-            }
-            return JsonConvert.SerializeObject(obj, prettyPrint ? Formatting.Indented : Formatting.None, Settings);
+            return Engine.ScriptFields(type).Where(f => Engine.IsSerialized(f)
+                && !typeof(Delegate).IsAssignableFrom(f.FieldType) && !typeof(Object).IsAssignableFrom(f.FieldType)).ToList<MemberInfo>();
         }
 
-        /// <summary>The fields the engine serializes, base class fields first.</summary>
-        internal static List<FieldInfo> SerializedFields(Type type)
-        {
-            List<Type> chain = new List<Type>();
-            for (Type t = type; t != null && t != typeof(object) && t != typeof(Object); t = t.BaseType)
-            {
-                if (!Engine.IsEngineBase(t))
-                {
-                    chain.Insert(0, t);
-                }
-            }
-            List<FieldInfo> fields = new List<FieldInfo>();
-            foreach (Type t in chain)
-            {
-                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                {
-                    if ((!f.IsPublic && !f.IsDefined(typeof(SerializeField), true)) || f.IsDefined(typeof(NonSerializedAttribute), false) || f.IsInitOnly)
-                    {
-                        continue;
-                    }
-                    if (typeof(Delegate).IsAssignableFrom(f.FieldType) || typeof(Object).IsAssignableFrom(f.FieldType))
-                    {
-                        continue;
-                    }
-                    fields.Add(f);
-                }
-            }
-            return fields;
-        }
-
-        /// <summary>Gives null list and [Serializable] class fields an instance, as the engine's serializer does.</summary>
         private static void FillNulls(object obj, int depth)
         {
-            if (obj == null || depth > MaxDepth)
-            {
-                return;
-            }
-            Type type = obj.GetType();
-            if (type.IsPrimitive || obj is string)
+            if (obj == null || depth > 8)
             {
                 return;
             }
@@ -114,6 +66,7 @@ namespace UnityEngine
                 }
                 return;
             }
+            Type type = obj.GetType();
             if (!(depth == 0 && type.IsClass) && !Engine.IsSerializablePlainClass(type))
             {
                 return;
@@ -123,20 +76,10 @@ namespace UnityEngine
                 object value = f.GetValue(obj);
                 if (value == null && (Engine.IsList(f.FieldType) || Engine.IsSerializablePlainClass(f.FieldType)))
                 {
-                    try
-                    {
-                        value = Activator.CreateInstance(f.FieldType, true);
-                        f.SetValue(obj, value);
-                    }
-                    catch (Exception)
-                    {
-                        continue;
-                    }
+                    value = Activator.CreateInstance(f.FieldType, true);
+                    f.SetValue(obj, value);
                 }
-                if (!f.FieldType.IsValueType)
-                {
-                    FillNulls(value, depth + 1);
-                }
+                FillNulls(value, depth + 1);
             }
         }
 
@@ -144,7 +87,7 @@ namespace UnityEngine
         {
             protected override List<MemberInfo> GetSerializableMembers(Type objectType)
             {
-                return new List<MemberInfo>(SerializedFields(objectType));
+                return SerializedFields(objectType);
             }
 
             protected override JsonProperty CreateProperty(MemberInfo member, MemberSerialization memberSerialization)
@@ -161,7 +104,7 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>Writes a null string as "" and a null list as [], as the engine does.</summary>
+        // Writes a null string as "" and a null list as [].
         private sealed class EmptyForNull : IValueProvider
         {
             private readonly IValueProvider _inner;
@@ -175,12 +118,7 @@ namespace UnityEngine
 
             public object GetValue(object target)
             {
-                object value = _inner.GetValue(target);
-                if (value != null)
-                {
-                    return value;
-                }
-                return _type == typeof(string) ? "" : Activator.CreateInstance(_type);
+                return _inner.GetValue(target) ?? (_type == typeof(string) ? "" : Activator.CreateInstance(_type));
             }
 
             public void SetValue(object target, object value)

@@ -5,15 +5,11 @@ using UnityEngine.SceneManagement;
 
 namespace UnityEngine
 {
-    /// <summary>A background scene load: progress climbs 0.1 a frame to 0.9, then waits for allowSceneActivation.</summary>
+    // A background scene load: progress climbs 0.1 a frame to 0.9, then waits for allowSceneActivation.
     public class AsyncOperation : YieldInstruction
     {
         internal string SceneName;
         internal int Steps;
-
-        internal AsyncOperation()
-        {
-        }
 
         public float progress { get; internal set; }
 
@@ -27,25 +23,17 @@ namespace UnityEngine.SceneManagement
 {
     public struct Scene
     {
-        internal Scene(string name)
-        {
-            this.name = name;
-        }
-
-        public string name { get; }
+        public string name { get; internal set; }
     }
 
-    /// <summary>
-    /// Scenes are what the host registers: a build action run with awakening deferred, after which
-    /// the new objects are awoken in creation order.
-    /// </summary>
+    // Scenes are what the host registers: a build run with awakening deferred, then Awake/OnEnable per object in creation order.
     public static class SceneManager
     {
         private static readonly Dictionary<string, Action> Scenes = new Dictionary<string, Action>();
         private static readonly List<AsyncOperation> Loads = new List<AsyncOperation>();
         private static string _activeScene;
 
-        /// <summary>Host API: what the scene `name` holds.</summary>
+        // Host API: what the scene `name` holds.
         public static void RegisterScene(string name, Action build)
         {
             Scenes[name] = build;
@@ -53,19 +41,14 @@ namespace UnityEngine.SceneManagement
 
         public static Scene GetActiveScene()
         {
-            return new Scene(_activeScene);
+            return new Scene { name = _activeScene };
         }
 
-        /// <summary>
-        /// Destroys every object not kept by DontDestroyOnLoad, runs the scene's build with
-        /// awakening deferred, then gives Awake/OnEnable per object in creation order.
-        /// </summary>
+        // Destroys every object not kept by DontDestroyOnLoad, then builds the scene.
         public static void LoadScene(string sceneName)
         {
-            Action build;
-            if (sceneName == null || !Scenes.TryGetValue(sceneName, out build))
+            if (!Known(sceneName))
             {
-                Debug.LogError("Scene '" + sceneName + "' couldn't be loaded because it has not been added to the build settings.");
                 return;
             }
             Engine.DestroyScene(false);
@@ -74,20 +57,14 @@ namespace UnityEngine.SceneManagement
             Engine.AwakeningDeferred = true;
             try
             {
-                if (build != null)
-                {
-                    build();
-                }
+                Scenes[sceneName]?.Invoke();
             }
             catch (Exception e)
             {
                 Debug.LogException(e);
             }
-            finally
-            {
-                Engine.AwakeningDeferred = wasDeferred;
-            }
-            if (!Engine.AwakeningDeferred)
+            Engine.AwakeningDeferred = wasDeferred;
+            if (!wasDeferred)
             {
                 Engine.AwakenAll();
             }
@@ -95,36 +72,40 @@ namespace UnityEngine.SceneManagement
 
         public static AsyncOperation LoadSceneAsync(string sceneName)
         {
-            if (sceneName == null || !Scenes.ContainsKey(sceneName))
+            if (!Known(sceneName))
             {
-                Debug.LogError("Scene '" + sceneName + "' couldn't be loaded because it has not been added to the build settings.");
                 return null;
             }
-            AsyncOperation op = new AsyncOperation();
-            op.SceneName = sceneName;
+            AsyncOperation op = new AsyncOperation { SceneName = sceneName };
             Loads.Add(op);
             return op;
         }
 
-        /// <summary>Once a frame: loads whose progress was already 0.9 with activation allowed complete.</summary>
+        private static bool Known(string sceneName)
+        {
+            if (sceneName != null && Scenes.ContainsKey(sceneName))
+            {
+                return true;
+            }
+            Debug.LogError("Scene '" + sceneName + "' couldn't be loaded because it has not been added to the build settings.");
+            return false;
+        }
+
+        // Once a frame: a load already at 0.9 with activation allowed completes.
         internal static void FrameStep()
         {
             foreach (AsyncOperation op in Loads.ToArray())
             {
-                if (op.Steps >= 9)
+                if (op.Steps < 9)
                 {
-                    if (op.allowSceneActivation)
-                    {
-                        Loads.Remove(op);
-                        LoadScene(op.SceneName);
-                        op.progress = 1f;
-                        op.isDone = true;
-                    }
+                    op.progress = ++op.Steps / 10f;
                 }
-                else
+                else if (op.allowSceneActivation)
                 {
-                    op.Steps++;
-                    op.progress = op.Steps / 10f;
+                    Loads.Remove(op);
+                    LoadScene(op.SceneName);
+                    op.progress = 1f;
+                    op.isDone = true;
                 }
             }
         }

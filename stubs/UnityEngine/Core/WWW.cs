@@ -7,50 +7,54 @@ using System.Threading.Tasks;
 
 namespace UnityEngine
 {
-    /// <summary>
-    /// A real HTTP GET in the background. A url whose host is in HostMap is fetched from the mapped
-    /// address ("127.0.0.1:port") instead. A coroutine yielding it resumes once isDone.
-    /// </summary>
-    public class WWW : IDisposable
+    // A real HTTP GET in the background; a url whose host is in HostMap is fetched from the mapped address instead.
+    public class WWW
     {
         private static readonly HttpClient Client = new HttpClient { Timeout = TimeSpan.FromSeconds(30) };
-        private static readonly object HostMapLock = new object();
         private static Dictionary<string, string> _hostMap;
 
         private volatile bool _isDone;
         private byte[] _bytes;
         private string _error;
 
-        /// <summary>Host API: host name -> "127.0.0.1:port"; filled at first use from env var WWW_HOST_MAP ("host=addr[,host2=addr2]").</summary>
+        // Host API: host name -> "127.0.0.1:port"; filled at first use from env var WWW_HOST_MAP ("host=addr[,host2=addr2]").
         public static Dictionary<string, string> HostMap
         {
             get
             {
-                lock (HostMapLock)
+                if (_hostMap == null)
                 {
-                    if (_hostMap == null)
+                    _hostMap = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+                    foreach (string entry in (Environment.GetEnvironmentVariable("WWW_HOST_MAP") ?? "").Split(','))
                     {
-                        _hostMap = ParseHostMap(Environment.GetEnvironmentVariable("WWW_HOST_MAP"));
+                        int eq = entry.IndexOf('=');
+                        if (eq > 0)
+                        {
+                            _hostMap[entry.Substring(0, eq).Trim()] = entry.Substring(eq + 1).Trim();
+                        }
                     }
-                    return _hostMap;
                 }
+                return _hostMap;
             }
         }
 
         public WWW(string url)
         {
-            this.url = url;
-            Task unused = FetchAsync(MapUrl(url));
+            Uri uri;
+            string address;
+            if (Uri.TryCreate(url, UriKind.Absolute, out uri) && HostMap.TryGetValue(uri.Host, out address))
+            {
+                url = uri.Scheme + "://" + address + uri.PathAndQuery;
+            }
+            _ = FetchAsync(url);
         }
-
-        public string url { get; }
 
         public bool isDone
         {
             get { return _isDone; }
         }
 
-        /// <summary>Null on success; the failure (e.g. "404 Not Found") otherwise.</summary>
+        // Null on success; the failure (e.g. "404 Not Found") otherwise.
         public string error
         {
             get { return _isDone ? _error : null; }
@@ -61,12 +65,17 @@ namespace UnityEngine
             get { return _isDone && _bytes != null ? _bytes : new byte[0]; }
         }
 
+        // UTF-8 without a leading byte-order mark.
         public string text
         {
-            get { return DecodeText(bytes); }
+            get
+            {
+                byte[] b = bytes;
+                int skip = b.Length >= 3 && b[0] == 0xEF && b[1] == 0xBB && b[2] == 0xBF ? 3 : 0;
+                return Encoding.UTF8.GetString(b, skip, b.Length - skip);
+            }
         }
 
-        /// <summary>A new texture decoded from the downloaded bytes.</summary>
         public Texture2D texture
         {
             get
@@ -75,10 +84,6 @@ namespace UnityEngine
                 t.LoadImage(bytes);
                 return t;
             }
-        }
-
-        public void Dispose()
-        {
         }
 
         private async Task FetchAsync(string target)
@@ -96,53 +101,12 @@ namespace UnityEngine
             }
             catch (Exception e)
             {
-                _bytes = new byte[0];
                 _error = e.Message;
             }
             finally
             {
                 _isDone = true;
             }
-        }
-
-        private static string MapUrl(string url)
-        {
-            Uri uri;
-            string address;
-            if (Uri.TryCreate(url, UriKind.Absolute, out uri) && HostMap.TryGetValue(uri.Host, out address))
-            {
-                return uri.Scheme + "://" + address + uri.PathAndQuery;
-            }
-            return url;
-        }
-
-        private static Dictionary<string, string> ParseHostMap(string setting)
-        {
-            Dictionary<string, string> map = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
-            if (string.IsNullOrEmpty(setting))
-            {
-                return map;
-            }
-            foreach (string entry in setting.Split(','))
-            {
-                int eq = entry.IndexOf('=');
-                if (eq > 0)
-                {
-                    map[entry.Substring(0, eq).Trim()] = entry.Substring(eq + 1).Trim();
-                }
-            }
-            return map;
-        }
-
-        /// <summary>UTF-8 text without a leading byte-order mark.</summary>
-        internal static string DecodeText(byte[] data)
-        {
-            if (data == null || data.Length == 0)
-            {
-                return "";
-            }
-            int skip = data.Length >= 3 && data[0] == 0xEF && data[1] == 0xBB && data[2] == 0xBF ? 3 : 0;
-            return Encoding.UTF8.GetString(data, skip, data.Length - skip);
         }
     }
 }

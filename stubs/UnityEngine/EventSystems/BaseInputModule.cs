@@ -8,86 +8,29 @@ namespace UnityEngine.EventSystems
     {
         protected List<RaycastResult> m_RaycastResultCache = new List<RaycastResult>();
 
-        private EventSystem m_EventSystem;
-        private BaseEventData m_BaseEventData;
-
-        /// <summary>
-        /// The EventSystem on the same GameObject.
-        /// </summary>
         protected EventSystem eventSystem
         {
-            get
-            {
-                if (m_EventSystem == null)
-                {
-                    m_EventSystem = GetComponent<EventSystem>();
-                }
-                return m_EventSystem;
-            }
+            get { return GetComponent<EventSystem>(); }
         }
 
-        /// <summary>
-        /// Called by the EventSystem each frame on its active module.
-        /// </summary>
         public abstract void Process();
 
-        public virtual void UpdateModule()
-        {
-        }
-
-        public virtual bool ShouldActivateModule()
-        {
-            return enabled && gameObject.activeInHierarchy;
-        }
-
-        public virtual void ActivateModule()
-        {
-        }
-
-        public virtual void DeactivateModule()
-        {
-        }
-
-        public virtual bool IsPointerOverGameObject(int pointerId)
-        {
-            return false;
-        }
-
-        /// <summary>
-        /// A reused BaseEventData, reset before it is returned.
-        /// </summary>
-        protected virtual BaseEventData GetBaseEventData()
-        {
-            if (m_BaseEventData == null)
-            {
-                m_BaseEventData = new BaseEventData(eventSystem);
-            }
-            m_BaseEventData.Reset();
-            return m_BaseEventData;
-        }
-
-        /// <summary>
-        /// The first result that has an object, or an empty result.
-        /// </summary>
         protected static RaycastResult FindFirstRaycast(List<RaycastResult> candidates)
         {
-            for (int i = 0; i < candidates.Count; ++i)
+            foreach (RaycastResult candidate in candidates)
             {
-                if (candidates[i].gameObject == null)
+                if (candidate.gameObject != null)
                 {
-                    continue;
+                    return candidate;
                 }
-                return candidates[i];
             }
             return new RaycastResult();
         }
 
-        /// <summary>
-        /// The nearest object that is g1 or a parent of it and also g2 or a parent of it.
-        /// </summary>
-        protected static GameObject FindCommonRoot(GameObject g1, GameObject g2)
+        // The nearest object that is g1 or a parent of it and also g2 (not null) or a parent of it.
+        private static GameObject FindCommonRoot(GameObject g1, GameObject g2)
         {
-            if (g1 == null || g2 == null)
+            if (g1 == null)
             {
                 return null;
             }
@@ -104,12 +47,7 @@ namespace UnityEngine.EventSystems
             return null;
         }
 
-        /// <summary>
-        /// Moves the hover to newEnterTarget: exit events go to the old hovered object and its
-        /// parents up to (not including) the common root, enter events to the new object and its
-        /// parents up to the common root; pointerEnter and hovered follow. With no new target every
-        /// hovered object gets an exit event.
-        /// </summary>
+        // Exit goes to the old hovered object and its parents below the common root, enter to the new ones.
         protected void HandlePointerExitAndEnter(PointerEventData currentPointerData, GameObject newEnterTarget)
         {
             if (newEnterTarget == null || currentPointerData.pointerEnter == null)
@@ -132,15 +70,10 @@ namespace UnityEngine.EventSystems
             }
 
             GameObject commonRoot = FindCommonRoot(currentPointerData.pointerEnter, newEnterTarget);
-
             if (currentPointerData.pointerEnter != null)
             {
-                for (Transform t = currentPointerData.pointerEnter.transform; t != null; t = t.parent)
+                for (Transform t = currentPointerData.pointerEnter.transform; t != null && t.gameObject != commonRoot; t = t.parent)
                 {
-                    if (commonRoot != null && commonRoot.transform == t)
-                    {
-                        break;
-                    }
                     ExecuteEvents.Execute(t.gameObject, currentPointerData, ExecuteEvents.pointerExitHandler);
                     currentPointerData.hovered.Remove(t.gameObject);
                 }

@@ -1,72 +1,63 @@
 // Stand-in for the engine's event handler interfaces (UnityEngine.EventSystems), found by ExecuteEvents on components.
 namespace UnityEngine.EventSystems
 {
-    public interface IEventSystemHandler
-    {
-    }
-
-    public interface IPointerEnterHandler : IEventSystemHandler
+    public interface IPointerEnterHandler
     {
         void OnPointerEnter(PointerEventData eventData);
     }
 
-    public interface IPointerExitHandler : IEventSystemHandler
+    public interface IPointerExitHandler
     {
         void OnPointerExit(PointerEventData eventData);
     }
 
-    public interface IPointerDownHandler : IEventSystemHandler
+    public interface IPointerDownHandler
     {
         void OnPointerDown(PointerEventData eventData);
     }
 
-    public interface IPointerUpHandler : IEventSystemHandler
+    public interface IPointerUpHandler
     {
         void OnPointerUp(PointerEventData eventData);
     }
 
-    public interface IPointerClickHandler : IEventSystemHandler
+    public interface IPointerClickHandler
     {
         void OnPointerClick(PointerEventData eventData);
     }
 
-    public interface IInitializePotentialDragHandler : IEventSystemHandler
+    public interface IInitializePotentialDragHandler
     {
         void OnInitializePotentialDrag(PointerEventData eventData);
     }
 
-    public interface IBeginDragHandler : IEventSystemHandler
+    public interface IBeginDragHandler
     {
         void OnBeginDrag(PointerEventData eventData);
     }
 
-    public interface IDragHandler : IEventSystemHandler
+    public interface IDragHandler
     {
         void OnDrag(PointerEventData eventData);
     }
 
-    public interface IEndDragHandler : IEventSystemHandler
+    public interface IEndDragHandler
     {
         void OnEndDrag(PointerEventData eventData);
     }
 
-    public interface IDropHandler : IEventSystemHandler
+    public interface IDropHandler
     {
         void OnDrop(PointerEventData eventData);
     }
 
-    public interface IScrollHandler : IEventSystemHandler
+    public interface IScrollHandler
     {
         void OnScroll(PointerEventData eventData);
     }
 
-    public interface ISelectHandler : IEventSystemHandler
+    // Only looked for (the selectable under the pointer); no select event is sent here.
+    public interface ISelectHandler
     {
-        void OnSelect(BaseEventData eventData);
-    }
-
-    public interface IDeselectHandler : IEventSystemHandler
-    {
-        void OnDeselect(BaseEventData eventData);
     }
 }

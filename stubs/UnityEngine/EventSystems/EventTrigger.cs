@@ -1,24 +1,19 @@
-// Stand-in for the engine's EventTrigger (UnityEngine.EventSystems): runs the callbacks of its entries for the events it receives.
+// Stand-in for the engine's EventTrigger and EventTriggerType (UnityEngine.EventSystems): runs the callbacks of its entries for the events it receives.
 using System;
 using System.Collections.Generic;
 using UnityEngine.Events;
 
 namespace UnityEngine.EventSystems
 {
-    public class EventTrigger : MonoBehaviour,
-        IPointerEnterHandler,
-        IPointerExitHandler,
-        IPointerDownHandler,
-        IPointerUpHandler,
-        IPointerClickHandler,
-        IInitializePotentialDragHandler,
-        IBeginDragHandler,
-        IDragHandler,
-        IEndDragHandler,
-        IDropHandler,
-        IScrollHandler,
-        ISelectHandler,
-        IDeselectHandler
+    public enum EventTriggerType
+    {
+        PointerEnter = 0,
+        PointerExit = 1,
+        PointerClick = 4
+    }
+
+    public class EventTrigger : MonoBehaviour, IPointerEnterHandler, IPointerExitHandler, IPointerDownHandler,
+        IPointerClickHandler, IDragHandler, IScrollHandler, ISelectHandler
     {
         [Serializable]
         public class TriggerEvent : UnityEvent<BaseEventData>
@@ -33,30 +28,15 @@ namespace UnityEngine.EventSystems
             public TriggerEvent callback = new TriggerEvent();
         }
 
-        [SerializeField]
-        private List<Entry> m_Delegates;
-
-        public List<Entry> triggers
-        {
-            get
-            {
-                if (m_Delegates == null)
-                {
-                    m_Delegates = new List<Entry>();
-                }
-                return m_Delegates;
-            }
-            set { m_Delegates = value; }
-        }
+        public List<Entry> triggers { get; set; } = new List<Entry>();
 
         private void Execute(EventTriggerType id, BaseEventData eventData)
         {
             for (int i = 0; i < triggers.Count; ++i)
             {
-                Entry entry = triggers[i];
-                if (entry.eventID == id && entry.callback != null)
+                if (triggers[i].eventID == id && triggers[i].callback != null)
                 {
-                    entry.callback.Invoke(eventData);
+                    triggers[i].callback.Invoke(eventData);
                 }
             }
         }
@@ -71,59 +51,22 @@ namespace UnityEngine.EventSystems
             Execute(EventTriggerType.PointerExit, eventData);
         }
 
-        public virtual void OnPointerDown(PointerEventData eventData)
-        {
-            Execute(EventTriggerType.PointerDown, eventData);
-        }
-
-        public virtual void OnPointerUp(PointerEventData eventData)
-        {
-            Execute(EventTriggerType.PointerUp, eventData);
-        }
-
         public virtual void OnPointerClick(PointerEventData eventData)
         {
             Execute(EventTriggerType.PointerClick, eventData);
         }
 
-        public virtual void OnInitializePotentialDrag(PointerEventData eventData)
+        // Handled, so the input module finds this as their handler; no entry type answers them here.
+        public void OnPointerDown(PointerEventData eventData)
         {
-            Execute(EventTriggerType.InitializePotentialDrag, eventData);
         }
 
-        public virtual void OnBeginDrag(PointerEventData eventData)
+        public void OnDrag(PointerEventData eventData)
         {
-            Execute(EventTriggerType.BeginDrag, eventData);
         }
 
-        public virtual void OnDrag(PointerEventData eventData)
+        public void OnScroll(PointerEventData eventData)
         {
-            Execute(EventTriggerType.Drag, eventData);
-        }
-
-        public virtual void OnEndDrag(PointerEventData eventData)
-        {
-            Execute(EventTriggerType.EndDrag, eventData);
-        }
-
-        public virtual void OnDrop(PointerEventData eventData)
-        {
-            Execute(EventTriggerType.Drop, eventData);
-        }
-
-        public virtual void OnScroll(PointerEventData eventData)
-        {
-            Execute(EventTriggerType.Scroll, eventData);
-        }
-
-        public virtual void OnSelect(BaseEventData eventData)
-        {
-            Execute(EventTriggerType.Select, eventData);
-        }
-
-        public virtual void OnDeselect(BaseEventData eventData)
-        {
-            Execute(EventTriggerType.Deselect, eventData);
         }
     }
 }

@@ -3,30 +3,7 @@ namespace UnityEngine.EventSystems
 {
     public abstract class UIBehaviour : MonoBehaviour
     {
-        protected virtual void Awake()
-        {
-        }
-
-        protected virtual void OnEnable()
-        {
-        }
-
-        protected virtual void Start()
-        {
-        }
-
-        protected virtual void OnDisable()
-        {
-        }
-
-        protected virtual void OnDestroy()
-        {
-        }
-
-        /// <summary>
-        /// True when the component is enabled and its GameObject is active in the hierarchy.
-        /// </summary>
-        public virtual bool IsActive()
+        public bool IsActive()
         {
             return isActiveAndEnabled;
         }

@@ -1,26 +1,46 @@
-// Stand-in for the engine's UnityEvent, UnityEvent<T0> and UnityEvent<T0, T1, T2> (UnityEngine.Events), for running the launcher's scripts off the headset.
+// Stand-in for the engine's UnityAction delegates and UnityEvent classes (UnityEngine.Events): listeners added from code.
 using System;
+using System.Collections.Generic;
 
 namespace UnityEngine.Events
 {
+    public delegate void UnityAction();
+
+    public delegate void UnityAction<T0>(T0 arg0);
+
+    public delegate void UnityAction<T0, T1, T2>(T0 arg0, T1 arg1, T2 arg2);
+
+    [Serializable]
+    public abstract class UnityEventBase
+    {
+        // Invoke runs a copy, so listeners added or removed meanwhile count from the next Invoke.
+        internal readonly List<Delegate> m_Calls = new List<Delegate>();
+
+        public void RemoveAllListeners()
+        {
+            m_Calls.Clear();
+        }
+    }
+
     [Serializable]
     public class UnityEvent : UnityEventBase
     {
         public void AddListener(UnityAction call)
         {
-            AddCall(call);
+            m_Calls.Add(call);
         }
 
+        // Removes every listener with the same target and method.
         public void RemoveListener(UnityAction call)
         {
-            RemoveCall(call);
+            m_Calls.RemoveAll(call.Equals);
         }
 
         public void Invoke()
         {
-            foreach (Delegate call in PrepareInvoke())
+            foreach (UnityAction call in m_Calls.ToArray())
             {
-                ((UnityAction)call)();
+                call();
             }
         }
     }
@@ -30,19 +50,14 @@ namespace UnityEngine.Events
     {
         public void AddListener(UnityAction<T0> call)
         {
-            AddCall(call);
-        }
-
-        public void RemoveListener(UnityAction<T0> call)
-        {
-            RemoveCall(call);
+            m_Calls.Add(call);
         }
 
         public void Invoke(T0 arg0)
         {
-            foreach (Delegate call in PrepareInvoke())
+            foreach (UnityAction<T0> call in m_Calls.ToArray())
             {
-                ((UnityAction<T0>)call)(arg0);
+                call(arg0);
             }
         }
     }
@@ -52,19 +67,14 @@ namespace UnityEngine.Events
     {
         public void AddListener(UnityAction<T0, T1, T2> call)
         {
-            AddCall(call);
-        }
-
-        public void RemoveListener(UnityAction<T0, T1, T2> call)
-        {
-            RemoveCall(call);
+            m_Calls.Add(call);
         }
 
         public void Invoke(T0 arg0, T1 arg1, T2 arg2)
         {
-            foreach (Delegate call in PrepareInvoke())
+            foreach (UnityAction<T0, T1, T2> call in m_Calls.ToArray())
             {
-                ((UnityAction<T0, T1, T2>)call)(arg0, arg1, arg2);
+                call(arg0, arg1, arg2);
             }
         }
     }

@@ -11,28 +11,15 @@ namespace UnityEngine
         public byte b;
         public byte a;
 
-        public Color32(byte r, byte g, byte b, byte a)
-        {
-            this.r = r;
-            this.g = g;
-            this.b = b;
-            this.a = a;
-        }
-
         // Each channel clamped to 0..1 and rounded to the nearest of 0..255.
         public static implicit operator Color32(Color c)
         {
-            return new Color32(ToByte(c.r), ToByte(c.g), ToByte(c.b), ToByte(c.a));
+            return new Color32 { r = ToByte(c.r), g = ToByte(c.g), b = ToByte(c.b), a = ToByte(c.a) };
         }
 
         private static byte ToByte(float f)
         {
             return (byte)Mathf.Round(Mathf.Clamp01(f) * 255f);
-        }
-
-        public override string ToString()
-        {
-            return string.Format("RGBA({0}, {1}, {2}, {3})", r, g, b, a);
         }
     }
 }

@@ -5,35 +5,12 @@ namespace UnityEngine
 {
     public static class Mathf
     {
-        public const float PI = (float)Math.PI;
-        public const float Infinity = float.PositiveInfinity;
-        public const float Deg2Rad = PI * 2f / 360f;
+        public const float Deg2Rad = (float)Math.PI * 2f / 360f;
         public const float Rad2Deg = 1f / Deg2Rad;
-        public static readonly float Epsilon = float.Epsilon;
-
-        public static float Sin(float f)
-        {
-            return (float)Math.Sin(f);
-        }
-
-        public static float Cos(float f)
-        {
-            return (float)Math.Cos(f);
-        }
 
         public static float Asin(float f)
         {
             return (float)Math.Asin(f);
-        }
-
-        public static float Acos(float f)
-        {
-            return (float)Math.Acos(f);
-        }
-
-        public static float Atan(float f)
-        {
-            return (float)Math.Atan(f);
         }
 
         public static float Atan2(float y, float x)
@@ -41,44 +18,9 @@ namespace UnityEngine
             return (float)Math.Atan2(y, x);
         }
 
-        public static float Sqrt(float f)
-        {
-            return (float)Math.Sqrt(f);
-        }
-
         public static float Abs(float f)
         {
             return Math.Abs(f);
-        }
-
-        public static int Abs(int value)
-        {
-            return Math.Abs(value);
-        }
-
-        public static float Min(float a, float b)
-        {
-            return a < b ? a : b;
-        }
-
-        public static int Min(int a, int b)
-        {
-            return a < b ? a : b;
-        }
-
-        public static float Max(float a, float b)
-        {
-            return a > b ? a : b;
-        }
-
-        public static int Max(int a, int b)
-        {
-            return a > b ? a : b;
-        }
-
-        public static float Sign(float f)
-        {
-            return f >= 0f ? 1f : -1f;
         }
 
         // Midpoints go to the even number, as the engine's Round does (2.5 -> 2).
@@ -87,45 +29,7 @@ namespace UnityEngine
             return (float)Math.Round(f);
         }
 
-        public static int RoundToInt(float f)
-        {
-            return (int)Math.Round(f);
-        }
-
-        public static float Floor(float f)
-        {
-            return (float)Math.Floor(f);
-        }
-
-        public static int FloorToInt(float f)
-        {
-            return (int)Math.Floor(f);
-        }
-
-        public static float Ceil(float f)
-        {
-            return (float)Math.Ceiling(f);
-        }
-
-        public static int CeilToInt(float f)
-        {
-            return (int)Math.Ceiling(f);
-        }
-
         public static float Clamp(float value, float min, float max)
-        {
-            if (value < min)
-            {
-                value = min;
-            }
-            else if (value > max)
-            {
-                value = max;
-            }
-            return value;
-        }
-
-        public static int Clamp(int value, int min, int max)
         {
             if (value < min)
             {
@@ -143,34 +47,25 @@ namespace UnityEngine
             return Clamp(value, 0f, 1f);
         }
 
-        public static float Lerp(float a, float b, float t)
-        {
-            return a + (b - a) * Clamp01(t);
-        }
-
         public static float MoveTowards(float current, float target, float maxDelta)
         {
             if (Abs(target - current) <= maxDelta)
             {
                 return target;
             }
-            return current + Sign(target - current) * maxDelta;
-        }
-
-        public static float Repeat(float t, float length)
-        {
-            return Clamp(t - Floor(t / length) * length, 0f, length);
+            return current + (target - current >= 0f ? 1f : -1f) * maxDelta;
         }
 
         public static float PingPong(float t, float length)
         {
-            t = Repeat(t, length * 2f);
+            float twice = length * 2f;
+            t = Clamp(t - (float)Math.Floor(t / twice) * twice, 0f, twice);
             return length - Abs(t - length);
         }
 
         public static bool Approximately(float a, float b)
         {
-            return Abs(b - a) < Max(0.000001f * Max(Abs(a), Abs(b)), Epsilon * 8f);
+            return Abs(b - a) < Math.Max(0.000001f * Math.Max(Abs(a), Abs(b)), float.Epsilon * 8f);
         }
     }
 }

@@ -3,209 +3,50 @@ using System;
 
 namespace UnityEngine
 {
-    // mRC is row R, column C; points are column vectors (M * p), as in the engine.
+    // Kept as four columns; points are column vectors (M * p), as in the engine.
     [Serializable]
-    public struct Matrix4x4 : IEquatable<Matrix4x4>
+    public struct Matrix4x4
     {
-        public float m00;
-        public float m10;
-        public float m20;
-        public float m30;
-        public float m01;
-        public float m11;
-        public float m21;
-        public float m31;
-        public float m02;
-        public float m12;
-        public float m22;
-        public float m32;
-        public float m03;
-        public float m13;
-        public float m23;
-        public float m33;
+        private Vector4 c0;
+        private Vector4 c1;
+        private Vector4 c2;
+        private Vector4 c3;
 
         public Matrix4x4(Vector4 column0, Vector4 column1, Vector4 column2, Vector4 column3)
         {
-            m00 = column0.x; m10 = column0.y; m20 = column0.z; m30 = column0.w;
-            m01 = column1.x; m11 = column1.y; m21 = column1.z; m31 = column1.w;
-            m02 = column2.x; m12 = column2.y; m22 = column2.z; m32 = column2.w;
-            m03 = column3.x; m13 = column3.y; m23 = column3.z; m33 = column3.w;
-        }
-
-        public static Matrix4x4 zero
-        {
-            get { return new Matrix4x4(); }
+            c0 = column0;
+            c1 = column1;
+            c2 = column2;
+            c3 = column3;
         }
 
         public static Matrix4x4 identity
         {
-            get
-            {
-                return new Matrix4x4(
-                    new Vector4(1f, 0f, 0f, 0f),
-                    new Vector4(0f, 1f, 0f, 0f),
-                    new Vector4(0f, 0f, 1f, 0f),
-                    new Vector4(0f, 0f, 0f, 1f));
-            }
-        }
-
-        public float this[int row, int column]
-        {
-            get { return this[row + column * 4]; }
-            set { this[row + column * 4] = value; }
-        }
-
-        // Column-major index: row + column * 4.
-        public float this[int index]
-        {
-            get
-            {
-                switch (index)
-                {
-                    case 0: return m00;
-                    case 1: return m10;
-                    case 2: return m20;
-                    case 3: return m30;
-                    case 4: return m01;
-                    case 5: return m11;
-                    case 6: return m21;
-                    case 7: return m31;
-                    case 8: return m02;
-                    case 9: return m12;
-                    case 10: return m22;
-                    case 11: return m32;
-                    case 12: return m03;
-                    case 13: return m13;
-                    case 14: return m23;
-                    case 15: return m33;
-                    default: throw new IndexOutOfRangeException("Invalid matrix index!");
-                }
-            }
-            set
-            {
-                switch (index)
-                {
-                    case 0: m00 = value; break;
-                    case 1: m10 = value; break;
-                    case 2: m20 = value; break;
-                    case 3: m30 = value; break;
-                    case 4: m01 = value; break;
-                    case 5: m11 = value; break;
-                    case 6: m21 = value; break;
-                    case 7: m31 = value; break;
-                    case 8: m02 = value; break;
-                    case 9: m12 = value; break;
-                    case 10: m22 = value; break;
-                    case 11: m32 = value; break;
-                    case 12: m03 = value; break;
-                    case 13: m13 = value; break;
-                    case 14: m23 = value; break;
-                    case 15: m33 = value; break;
-                    default: throw new IndexOutOfRangeException("Invalid matrix index!");
-                }
-            }
-        }
-
-        // The rotation of the upper 3x3 part, its scale left out.
-        public Quaternion rotation
-        {
-            get
-            {
-                Vector3 forward = new Vector3(m02, m12, m22);
-                Vector3 up = new Vector3(m01, m11, m21);
-                return Quaternion.LookRotation(forward, up);
-            }
-        }
-
-        public Matrix4x4 inverse
-        {
-            get
-            {
-                float[] m = new float[16];
-                for (int i = 0; i < 16; i++)
-                {
-                    m[i] = this[i];
-                }
-                float[] inv = new float[16];
-                inv[0] = m[5] * m[10] * m[15] - m[5] * m[11] * m[14] - m[9] * m[6] * m[15] + m[9] * m[7] * m[14] + m[13] * m[6] * m[11] - m[13] * m[7] * m[10];
-                inv[4] = -m[4] * m[10] * m[15] + m[4] * m[11] * m[14] + m[8] * m[6] * m[15] - m[8] * m[7] * m[14] - m[12] * m[6] * m[11] + m[12] * m[7] * m[10];
-                inv[8] = m[4] * m[9] * m[15] - m[4] * m[11] * m[13] - m[8] * m[5] * m[15] + m[8] * m[7] * m[13] + m[12] * m[5] * m[11] - m[12] * m[7] * m[9];
-                inv[12] = -m[4] * m[9] * m[14] + m[4] * m[10] * m[13] + m[8] * m[5] * m[14] - m[8] * m[6] * m[13] - m[12] * m[5] * m[10] + m[12] * m[6] * m[9];
-                inv[1] = -m[1] * m[10] * m[15] + m[1] * m[11] * m[14] + m[9] * m[2] * m[15] - m[9] * m[3] * m[14] - m[13] * m[2] * m[11] + m[13] * m[3] * m[10];
-                inv[5] = m[0] * m[10] * m[15] - m[0] * m[11] * m[14] - m[8] * m[2] * m[15] + m[8] * m[3] * m[14] + m[12] * m[2] * m[11] - m[12] * m[3] * m[10];
-                inv[9] = -m[0] * m[9] * m[15] + m[0] * m[11] * m[13] + m[8] * m[1] * m[15] - m[8] * m[3] * m[13] - m[12] * m[1] * m[11] + m[12] * m[3] * m[9];
-                inv[13] = m[0] * m[9] * m[14] - m[0] * m[10] * m[13] - m[8] * m[1] * m[14] + m[8] * m[2] * m[13] + m[12] * m[1] * m[10] - m[12] * m[2] * m[9];
-                inv[2] = m[1] * m[6] * m[15] - m[1] * m[7] * m[14] - m[5] * m[2] * m[15] + m[5] * m[3] * m[14] + m[13] * m[2] * m[7] - m[13] * m[3] * m[6];
-                inv[6] = -m[0] * m[6] * m[15] + m[0] * m[7] * m[14] + m[4] * m[2] * m[15] - m[4] * m[3] * m[14] - m[12] * m[2] * m[7] + m[12] * m[3] * m[6];
-                inv[10] = m[0] * m[5] * m[15] - m[0] * m[7] * m[13] - m[4] * m[1] * m[15] + m[4] * m[3] * m[13] + m[12] * m[1] * m[7] - m[12] * m[3] * m[5];
-                inv[14] = -m[0] * m[5] * m[14] + m[0] * m[6] * m[13] + m[4] * m[1] * m[14] - m[4] * m[2] * m[13] - m[12] * m[1] * m[6] + m[12] * m[2] * m[5];
-                inv[3] = -m[1] * m[6] * m[11] + m[1] * m[7] * m[10] + m[5] * m[2] * m[11] - m[5] * m[3] * m[10] - m[9] * m[2] * m[7] + m[9] * m[3] * m[6];
-                inv[7] = m[0] * m[6] * m[11] - m[0] * m[7] * m[10] - m[4] * m[2] * m[11] + m[4] * m[3] * m[10] + m[8] * m[2] * m[7] - m[8] * m[3] * m[6];
-                inv[11] = -m[0] * m[5] * m[11] + m[0] * m[7] * m[9] + m[4] * m[1] * m[11] - m[4] * m[3] * m[9] - m[8] * m[1] * m[7] + m[8] * m[3] * m[5];
-                inv[15] = m[0] * m[5] * m[10] - m[0] * m[6] * m[9] - m[4] * m[1] * m[10] + m[4] * m[2] * m[9] + m[8] * m[1] * m[6] - m[8] * m[2] * m[5];
-                float det = m[0] * inv[0] + m[1] * inv[4] + m[2] * inv[8] + m[3] * inv[12];
-                // A singular matrix has no inverse; the engine gives the zero matrix.
-                if (det == 0f)
-                {
-                    return zero;
-                }
-                Matrix4x4 result = new Matrix4x4();
-                for (int i = 0; i < 16; i++)
-                {
-                    result[i] = inv[i] / det;
-                }
-                return result;
-            }
+            get { return Scale(Vector3.one); }
         }
 
         public Vector4 GetColumn(int index)
         {
-            return new Vector4(this[0, index], this[1, index], this[2, index], this[3, index]);
-        }
-
-        public Vector4 GetRow(int index)
-        {
-            return new Vector4(this[index, 0], this[index, 1], this[index, 2], this[index, 3]);
+            switch (index)
+            {
+                case 0: return c0;
+                case 1: return c1;
+                case 2: return c2;
+                case 3: return c3;
+                default: throw new IndexOutOfRangeException("Invalid column index!");
+            }
         }
 
         public void SetColumn(int index, Vector4 column)
         {
-            this[0, index] = column.x;
-            this[1, index] = column.y;
-            this[2, index] = column.z;
-            this[3, index] = column.w;
-        }
-
-        public void SetRow(int index, Vector4 row)
-        {
-            this[index, 0] = row.x;
-            this[index, 1] = row.y;
-            this[index, 2] = row.z;
-            this[index, 3] = row.w;
-        }
-
-        public Vector3 MultiplyPoint(Vector3 point)
-        {
-            Vector3 result = MultiplyPoint3x4(point);
-            float w = m30 * point.x + m31 * point.y + m32 * point.z + m33;
-            w = 1f / w;
-            return new Vector3(result.x * w, result.y * w, result.z * w);
-        }
-
-        public Vector3 MultiplyPoint3x4(Vector3 point)
-        {
-            return new Vector3(
-                m00 * point.x + m01 * point.y + m02 * point.z + m03,
-                m10 * point.x + m11 * point.y + m12 * point.z + m13,
-                m20 * point.x + m21 * point.y + m22 * point.z + m23);
-        }
-
-        public Vector3 MultiplyVector(Vector3 vector)
-        {
-            return new Vector3(
-                m00 * vector.x + m01 * vector.y + m02 * vector.z,
-                m10 * vector.x + m11 * vector.y + m12 * vector.z,
-                m20 * vector.x + m21 * vector.y + m22 * vector.z);
+            switch (index)
+            {
+                case 0: c0 = column; break;
+                case 1: c1 = column; break;
+                case 2: c2 = column; break;
+                case 3: c3 = column; break;
+                default: throw new IndexOutOfRangeException("Invalid column index!");
+            }
         }
 
         // Translation times rotation times scale: scales first, then rotates, then moves.
@@ -223,50 +64,22 @@ namespace UnityEngine
 
         public static Matrix4x4 Scale(Vector3 vector)
         {
-            Matrix4x4 m = identity;
-            m.m00 = vector.x;
-            m.m11 = vector.y;
-            m.m22 = vector.z;
-            return m;
+            return new Matrix4x4(
+                new Vector4(vector.x, 0f, 0f, 0f),
+                new Vector4(0f, vector.y, 0f, 0f),
+                new Vector4(0f, 0f, vector.z, 0f),
+                new Vector4(0f, 0f, 0f, 1f));
         }
 
+        // Each result column is lhs's columns weighted by rhs's column.
         public static Matrix4x4 operator *(Matrix4x4 lhs, Matrix4x4 rhs)
         {
-            Matrix4x4 result = new Matrix4x4();
-            for (int row = 0; row < 4; row++)
-            {
-                for (int column = 0; column < 4; column++)
-                {
-                    result[row, column] =
-                        lhs[row, 0] * rhs[0, column] +
-                        lhs[row, 1] * rhs[1, column] +
-                        lhs[row, 2] * rhs[2, column] +
-                        lhs[row, 3] * rhs[3, column];
-                }
-            }
-            return result;
+            return new Matrix4x4(lhs.Times(rhs.c0), lhs.Times(rhs.c1), lhs.Times(rhs.c2), lhs.Times(rhs.c3));
         }
 
-        public bool Equals(Matrix4x4 other)
+        private Vector4 Times(Vector4 v)
         {
-            for (int i = 0; i < 16; i++)
-            {
-                if (!this[i].Equals(other[i]))
-                {
-                    return false;
-                }
-            }
-            return true;
-        }
-
-        public override bool Equals(object other)
-        {
-            return other is Matrix4x4 m && Equals(m);
-        }
-
-        public override int GetHashCode()
-        {
-            return GetColumn(0).GetHashCode() ^ (GetColumn(1).GetHashCode() << 2) ^ (GetColumn(2).GetHashCode() >> 2) ^ (GetColumn(3).GetHashCode() >> 1);
+            return c0 * v.x + c1 * v.y + c2 * v.z + c3 * v.w;
         }
     }
 }

@@ -1,15 +1,12 @@
 // Stand-in for the engine's Quaternion (UnityEngine), for running the launcher's scripts off the headset.
 using System;
-using System.Globalization;
 
 namespace UnityEngine
 {
     // Left-handed, Y up, Z forward: AngleAxis(90, up) turns forward into right.
     [Serializable]
-    public struct Quaternion : IEquatable<Quaternion>
+    public struct Quaternion
     {
-        public const float kEpsilon = 0.000001f;
-
         public float x;
         public float y;
         public float z;
@@ -53,10 +50,6 @@ namespace UnityEngine
                 }
                 return new Vector3(Degrees360(ex * Mathf.Rad2Deg), Degrees360(ey * Mathf.Rad2Deg), Degrees360(ez * Mathf.Rad2Deg));
             }
-            set
-            {
-                this = Euler(value);
-            }
         }
 
         // Rotates z degrees around Z, then x degrees around X, then y degrees around Y.
@@ -73,20 +66,20 @@ namespace UnityEngine
         public static Quaternion AngleAxis(float angle, Vector3 axis)
         {
             Vector3 n = axis.normalized;
-            if (n == Vector3.zero)
+            if (n.sqrMagnitude == 0f)
             {
                 return identity;
             }
             float half = angle * Mathf.Deg2Rad * 0.5f;
-            float s = Mathf.Sin(half);
-            return new Quaternion(n.x * s, n.y * s, n.z * s, Mathf.Cos(half));
+            float s = (float)Math.Sin(half);
+            return new Quaternion(n.x * s, n.y * s, n.z * s, (float)Math.Cos(half));
         }
 
         // The rotation whose Z axis points along forward and whose Y axis is as close to upwards as it can be.
         public static Quaternion LookRotation(Vector3 forward, Vector3 upwards)
         {
             Vector3 f = forward.normalized;
-            if (f == Vector3.zero)
+            if (f.sqrMagnitude == 0f)
             {
                 return identity;
             }
@@ -100,13 +93,7 @@ namespace UnityEngine
                 }
             }
             r = r.normalized;
-            Vector3 u = Vector3.Cross(f, r);
-            return FromAxes(r, u, f);
-        }
-
-        public static Quaternion LookRotation(Vector3 forward)
-        {
-            return LookRotation(forward, Vector3.up);
+            return FromAxes(r, Vector3.Cross(f, r), f);
         }
 
         public static Quaternion Inverse(Quaternion rotation)
@@ -119,16 +106,17 @@ namespace UnityEngine
             return new Quaternion(-rotation.x / n, -rotation.y / n, -rotation.z / n, rotation.w / n);
         }
 
-        public static float Dot(Quaternion a, Quaternion b)
+        private static float Dot(Quaternion a, Quaternion b)
         {
             return a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w;
         }
 
-        // Degrees between two rotations, 0..180.
+        // Degrees between two rotations, 0..180; 0 when the dot product is within 1e-6 of 1.
         public static float Angle(Quaternion a, Quaternion b)
         {
-            float dot = Mathf.Min(Mathf.Abs(Dot(a, b)), 1f);
-            return IsEqualUsingDot(dot) ? 0f : Mathf.Acos(dot) * 2f * Mathf.Rad2Deg;
+            float dot = Mathf.Abs(Dot(a, b));
+            dot = dot < 1f ? dot : 1f;
+            return dot > 1f - 0.000001f ? 0f : (float)Math.Acos(dot) * 2f * Mathf.Rad2Deg;
         }
 
         public static Quaternion operator *(Quaternion lhs, Quaternion rhs)
@@ -160,19 +148,8 @@ namespace UnityEngine
                 (xz - wy) * point.x + (yz + wx) * point.y + (1f - (xx + yy)) * point.z);
         }
 
-        // Equal when the rotations' dot product is within 1e-6 of 1, as the engine compares rotations.
-        public static bool operator ==(Quaternion lhs, Quaternion rhs)
-        {
-            return IsEqualUsingDot(Dot(lhs, rhs));
-        }
-
-        public static bool operator !=(Quaternion lhs, Quaternion rhs)
-        {
-            return !(lhs == rhs);
-        }
-
         // The rotation whose columns are the given orthonormal right, up and forward axes.
-        internal static Quaternion FromAxes(Vector3 right, Vector3 up, Vector3 forward)
+        private static Quaternion FromAxes(Vector3 right, Vector3 up, Vector3 forward)
         {
             float m00 = right.x, m10 = right.y, m20 = right.z;
             float m01 = up.x, m11 = up.y, m21 = up.z;
@@ -181,36 +158,31 @@ namespace UnityEngine
             Quaternion q;
             if (trace > 0f)
             {
-                float s = Mathf.Sqrt(trace + 1f) * 2f;
+                float s = (float)Math.Sqrt(trace + 1f) * 2f;
                 q = new Quaternion((m21 - m12) / s, (m02 - m20) / s, (m10 - m01) / s, 0.25f * s);
             }
             else if (m00 > m11 && m00 > m22)
             {
-                float s = Mathf.Sqrt(1f + m00 - m11 - m22) * 2f;
+                float s = (float)Math.Sqrt(1f + m00 - m11 - m22) * 2f;
                 q = new Quaternion(0.25f * s, (m01 + m10) / s, (m02 + m20) / s, (m21 - m12) / s);
             }
             else if (m11 > m22)
             {
-                float s = Mathf.Sqrt(1f + m11 - m00 - m22) * 2f;
+                float s = (float)Math.Sqrt(1f + m11 - m00 - m22) * 2f;
                 q = new Quaternion((m01 + m10) / s, 0.25f * s, (m12 + m21) / s, (m02 - m20) / s);
             }
             else
             {
-                float s = Mathf.Sqrt(1f + m22 - m00 - m11) * 2f;
+                float s = (float)Math.Sqrt(1f + m22 - m00 - m11) * 2f;
                 q = new Quaternion((m02 + m20) / s, (m12 + m21) / s, 0.25f * s, (m10 - m01) / s);
             }
             return Normalized(q);
         }
 
-        private static bool IsEqualUsingDot(float dot)
-        {
-            return dot > 1f - kEpsilon;
-        }
-
         private static Quaternion Normalized(Quaternion q)
         {
-            float mag = Mathf.Sqrt(Dot(q, q));
-            if (mag < Mathf.Epsilon)
+            float mag = (float)Math.Sqrt(Dot(q, q));
+            if (mag < float.Epsilon)
             {
                 return identity;
             }
@@ -225,26 +197,6 @@ namespace UnityEngine
                 angle += 360f;
             }
             return angle >= 360f ? 0f : angle;
-        }
-
-        public bool Equals(Quaternion other)
-        {
-            return x.Equals(other.x) && y.Equals(other.y) && z.Equals(other.z) && w.Equals(other.w);
-        }
-
-        public override bool Equals(object other)
-        {
-            return other is Quaternion q && Equals(q);
-        }
-
-        public override int GetHashCode()
-        {
-            return x.GetHashCode() ^ (y.GetHashCode() << 2) ^ (z.GetHashCode() >> 2) ^ (w.GetHashCode() >> 1);
-        }
-
-        public override string ToString()
-        {
-            return string.Format(CultureInfo.InvariantCulture, "({0:F5}, {1:F5}, {2:F5}, {3:F5})", x, y, z, w);
         }
     }
 }

@@ -1,70 +1,77 @@
-// Stand-in for the engine's TextGenerator (UnityEngine), with plain metrics: every character is fontSize/2 wide and a line is fontSize high.
+// Stand-in for the engine's TextGenerator, its settings and the text layout enums (UnityEngine), with plain metrics: every character is fontSize/2 wide and a line is fontSize high.
 namespace UnityEngine
 {
+    public enum TextAnchor
+    {
+        UpperLeft,
+        UpperCenter,
+        UpperRight,
+        MiddleLeft,
+        MiddleCenter,
+        MiddleRight,
+        LowerLeft,
+        LowerCenter,
+        LowerRight
+    }
+
+    public enum HorizontalWrapMode
+    {
+        Wrap,
+        Overflow
+    }
+
+    public enum VerticalWrapMode
+    {
+        Truncate,
+        Overflow
+    }
+
+    public struct TextGenerationSettings
+    {
+        public int fontSize;
+
+        public HorizontalWrapMode horizontalOverflow;
+
+        public VerticalWrapMode verticalOverflow;
+
+        public Vector2 generationExtents;
+    }
+
     public class TextGenerator
     {
-        private const float Epsilon = 0.0001f;
-
-        /// <summary>
-        /// How many characters of the last populated text lie on lines that fit the rect.
-        /// </summary>
+        // How many characters of the last populated text lie on lines that fit the rect.
         public int characterCountVisible { get; private set; }
 
-        internal static float CharacterWidth(int fontSize)
+        // Wrap breaks a line after its last fitting ' ' (or inside a word wider than a line; '\u00A0'
+        // never breaks) and at '\n'; Truncate shows only the lines that fit the height.
+        public void Populate(string str, TextGenerationSettings settings)
         {
-            return fontSize / 2f;
-        }
-
-        /// <summary>
-        /// Lays str out in settings.generationExtents. With horizontalOverflow Wrap a line breaks at
-        /// the last ' ' that lets it fit the rect width (the space stays on the line it ends), or
-        /// inside a word that alone is wider than a line; '\u00A0' never breaks. '\n' always
-        /// breaks. With verticalOverflow Truncate only the lines that fit the rect height are
-        /// visible. Overflow on an axis makes everything on that axis visible.
-        /// </summary>
-        public bool Populate(string str, TextGenerationSettings settings)
-        {
-            if (str == null)
-            {
-                str = string.Empty;
-            }
-            bool wrap = settings.horizontalOverflow == HorizontalWrapMode.Wrap;
-            bool truncate = settings.verticalOverflow == VerticalWrapMode.Truncate;
+            str = str ?? string.Empty;
             int fontSize = settings.fontSize;
             int maxChars = int.MaxValue;
             int maxLines = int.MaxValue;
-            if (fontSize > 0)
+            if (fontSize > 0 && settings.horizontalOverflow == HorizontalWrapMode.Wrap)
             {
-                if (wrap)
-                {
-                    maxChars = (int)(settings.generationExtents.x / CharacterWidth(fontSize) + Epsilon);
-                }
-                if (truncate)
-                {
-                    maxLines = (int)(settings.generationExtents.y / fontSize + Epsilon);
-                }
+                maxChars = (int)(settings.generationExtents.x / (fontSize / 2f) + 0.0001f);
             }
-
-            int lines = 0;
+            if (fontSize > 0 && settings.verticalOverflow == VerticalWrapMode.Truncate)
+            {
+                maxLines = (int)(settings.generationExtents.y / fontSize + 0.0001f);
+            }
             int position = 0;
-            while (position < str.Length && lines < maxLines)
+            for (int lines = 0; position < str.Length && lines < maxLines; lines++)
             {
                 int next = NextLineStart(str, position, maxChars);
                 if (next == position)
                 {
-                    // Not even one character fits the width.
                     break;
                 }
-                lines++;
                 position = next;
             }
             characterCountVisible = position;
-            return true;
         }
 
-        /// <summary>
-        /// Where the line starting at start ends, counting the '\n' or breaking ' ' that ends it.
-        /// </summary>
+        // Where the line starting at start ends, counting the '\n' or breaking ' ' that ends it.
         private static int NextLineStart(string str, int start, int maxChars)
         {
             int paragraphEnd = str.IndexOf('\n', start);
@@ -72,8 +79,7 @@ namespace UnityEngine
             {
                 paragraphEnd = str.Length;
             }
-            int length = paragraphEnd - start;
-            if (length <= maxChars)
+            if (paragraphEnd - start <= maxChars)
             {
                 return paragraphEnd < str.Length ? paragraphEnd + 1 : paragraphEnd;
             }
@@ -87,11 +93,7 @@ namespace UnityEngine
                 return limit + 1;
             }
             int space = str.LastIndexOf(' ', limit - 1, maxChars);
-            if (space > start)
-            {
-                return space + 1;
-            }
-            return limit;
+            return space > start ? space + 1 : limit;
         }
     }
 }

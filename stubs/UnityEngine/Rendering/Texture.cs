@@ -1,11 +1,13 @@
-// Stand-in for the engine's Texture and Texture2D (UnityEngine): only sizes; LoadImage reads the size from a PNG header.
+// Stand-in for the engine's Texture, Texture2D and Sprite (UnityEngine): only sizes; LoadImage reads the size from a PNG header.
+using System.Text;
+
 namespace UnityEngine
 {
     public abstract class Texture : Object
     {
-        public virtual int width { get; protected set; }
+        public int width { get; protected set; }
 
-        public virtual int height { get; protected set; }
+        public int height { get; protected set; }
     }
 
     public class Texture2D : Texture
@@ -16,25 +18,11 @@ namespace UnityEngine
             this.height = height;
         }
 
-        /// <summary>
-        /// For PNG data, takes the width and height from its IHDR chunk and returns true; other
-        /// data is not read (false, size kept).
-        /// </summary>
+        // For PNG data takes the size from its IHDR chunk and returns true; other data is not read.
         public bool LoadImage(byte[] data)
         {
-            byte[] signature = { 0x89, 0x50, 0x4E, 0x47, 0x0D, 0x0A, 0x1A, 0x0A };
-            if (data == null || data.Length < 24)
-            {
-                return false;
-            }
-            for (int i = 0; i < signature.Length; i++)
-            {
-                if (data[i] != signature[i])
-                {
-                    return false;
-                }
-            }
-            if (data[12] != 'I' || data[13] != 'H' || data[14] != 'D' || data[15] != 'R')
+            if (data == null || data.Length < 24 || data[0] != 0x89 || Encoding.ASCII.GetString(data, 1, 7) != "PNG\r\n\u001a\n"
+                || Encoding.ASCII.GetString(data, 12, 4) != "IHDR")
             {
                 return false;
             }
@@ -46,6 +34,21 @@ namespace UnityEngine
         private static int ReadBigEndian(byte[] data, int offset)
         {
             return (data[offset] << 24) | (data[offset + 1] << 16) | (data[offset + 2] << 8) | data[offset + 3];
+        }
+    }
+
+    public sealed class Sprite : Object
+    {
+        private Sprite()
+        {
+        }
+
+        public Texture2D texture { get; private set; }
+
+        // A sprite showing texture; the rect and pivot do not matter here.
+        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
+        {
+            return new Sprite { texture = texture, name = string.Empty };
         }
     }
 }

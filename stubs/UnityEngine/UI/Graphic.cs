@@ -1,17 +1,15 @@
-// Stand-in for the engine's Graphic (UnityEngine.UI), the base of the drawn UI components; here it only keeps its colour.
+// Stand-in for the engine's Graphic and Image (UnityEngine.UI), drawn UI components; here they only keep a colour and a Sprite.
 using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
 {
     public abstract class Graphic : UIBehaviour
     {
-        [SerializeField]
-        private Color m_Color = Color.white;
+        public Color color { get; set; } = Color.white;
+    }
 
-        public virtual Color color
-        {
-            get { return m_Color; }
-            set { m_Color = value; }
-        }
+    public class Image : Graphic
+    {
+        public Sprite sprite { get; set; }
     }
 }

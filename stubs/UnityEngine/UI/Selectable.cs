@@ -1,63 +1,60 @@
-// Stand-in for the engine's Selectable (UnityEngine.UI), the base of the interactive UI controls.
+// Stand-in for the engine's Selectable and the controls built on it (UnityEngine.UI): Button, InputField, Slider.
+using System;
+using UnityEngine.Events;
 using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
 {
-    public class Selectable : UIBehaviour,
-        IPointerDownHandler,
-        IPointerUpHandler,
-        IPointerEnterHandler,
-        IPointerExitHandler,
-        ISelectHandler,
-        IDeselectHandler
+    public class Selectable : UIBehaviour, IPointerDownHandler, ISelectHandler
     {
-        [SerializeField]
-        private bool m_Interactable = true;
+        public bool interactable { get; set; } = true;
 
-        public bool interactable
+        // A press on an interactable control selects it in the current EventSystem.
+        public void OnPointerDown(PointerEventData eventData)
         {
-            get { return m_Interactable; }
-            set { m_Interactable = value; }
-        }
-
-        public virtual bool IsInteractable()
-        {
-            return m_Interactable;
-        }
-
-        /// <summary>
-        /// A left press on an interactable control selects it in the current EventSystem.
-        /// </summary>
-        public virtual void OnPointerDown(PointerEventData eventData)
-        {
-            if (eventData.button != PointerEventData.InputButton.Left)
-            {
-                return;
-            }
-            if (IsInteractable() && EventSystem.current != null)
+            if (interactable && EventSystem.current != null)
             {
                 EventSystem.current.SetSelectedGameObject(gameObject, eventData);
             }
         }
+    }
 
-        public virtual void OnPointerUp(PointerEventData eventData)
+    // Invokes onClick when clicked while active and interactable.
+    public class Button : Selectable, IPointerClickHandler
+    {
+        [Serializable]
+        public class ButtonClickedEvent : UnityEvent
         {
         }
 
-        public virtual void OnPointerEnter(PointerEventData eventData)
+        public ButtonClickedEvent onClick { get; set; } = new ButtonClickedEvent();
+
+        public void OnPointerClick(PointerEventData eventData)
+        {
+            if (IsActive() && interactable)
+            {
+                onClick.Invoke();
+            }
+        }
+    }
+
+    public class InputField : Selectable
+    {
+        [Serializable]
+        public class SubmitEvent : UnityEvent<string>
         {
         }
 
-        public virtual void OnPointerExit(PointerEventData eventData)
+        public SubmitEvent onEndEdit { get; set; } = new SubmitEvent();
+    }
+
+    public class Slider : Selectable
+    {
+        [Serializable]
+        public class SliderEvent : UnityEvent<float>
         {
         }
 
-        public virtual void OnSelect(BaseEventData eventData)
-        {
-        }
-
-        public virtual void OnDeselect(BaseEventData eventData)
-        {
-        }
+        public SliderEvent onValueChanged { get; set; } = new SliderEvent();
     }
 }

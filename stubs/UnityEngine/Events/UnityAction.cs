@@ -1,9 +1,0 @@
-// Stand-in for the engine's UnityAction delegates (UnityEngine.Events), for running the launcher's scripts off the headset.
-namespace UnityEngine.Events
-{
-    public delegate void UnityAction();
-
-    public delegate void UnityAction<T0>(T0 arg0);
-
-    public delegate void UnityAction<T0, T1, T2>(T0 arg0, T1 arg1, T2 arg2);
-}
