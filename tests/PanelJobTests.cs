@@ -73,7 +73,10 @@ namespace Tests
             try
             {
                 WWW.HostMap["img.vendor.example"] = "127.0.0.1:" + port;
-                System.Threading.Thread.Sleep(1000);
+                for (int i = 0; i < 100 && !Listening(port); i++)
+                {
+                    System.Threading.Thread.Sleep(50);
+                }
                 Start();
                 for (int i = 0; i < 100 && Sprite("UIRoot/Right/RightTop/Banner") == null; i++)
                 {
@@ -86,6 +89,19 @@ namespace Tests
             finally
             {
                 server.Kill();
+            }
+        }
+
+        static bool Listening(int port)
+        {
+            try
+            {
+                using var client = new TcpClient("127.0.0.1", port);
+                return true;
+            }
+            catch (SocketException)
+            {
+                return false;
             }
         }
 
