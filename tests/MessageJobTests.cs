@@ -28,6 +28,7 @@ namespace Tests
             Assert.True(SvrManager.Instance.sessionEnded);
             Run("android HotFixPatchReceived");
             Assert.Equal("upgrade", SceneManager.GetActiveScene().name);
+            Assert.NotNull(GameObject.Find("TestUI"));
         }
 
         [Fact]
@@ -40,7 +41,8 @@ namespace Tests
             Assert.Equal(Color.white, Colour(Boxes + "LowPowerBox/BG/Btn_Knows/Text"));
             Click(Boxes + "LowPowerBox/BG/Btn_Knows");
             Assert.False(Shown(Boxes + "LowPowerBox/BG"));
-            Assert.True(Shown(Boxes + "LowPowerBox"));
+            Run("android PowerLowUnityEvent");
+            Assert.True(Shown(Boxes + "LowPowerBox/BG"));
 
             Run("android PcShouldUpdate", "point " + Boxes + "PcShouldUpdateBox/BG/Btn_Confirm");
             Assert.Equal("btn_hov", Sprite(Boxes + "PcShouldUpdateBox/BG/Btn_Confirm"));
