@@ -17,6 +17,9 @@ namespace Example
     /// </summary>
     public static class Host
     {
+        /// <summary>When set, wait keeps frames in step with the clock, as on the headset (the banner download takes real time).</summary>
+        public static bool RealTime;
+
         public static void Start()
         {
             Scenes.Register();
@@ -37,7 +40,15 @@ namespace Example
                 case "quit":
                     return false;
                 case "wait":
-                    EngineHost.RunSeconds(Number(words[1]));
+                    var clock = System.Diagnostics.Stopwatch.StartNew();
+                    for (int frame = 1; frame <= Math.Ceiling(Number(words[1]) * 60 - 0.001); frame++)
+                    {
+                        EngineHost.Frame();
+                        while (RealTime && clock.Elapsed.TotalSeconds < frame / 60.0)
+                        {
+                            System.Threading.Thread.Sleep(1);
+                        }
+                    }
                     return true;
                 case "android":
                     UnityPlayer.UnitySendMessage(Scenes.MessageTarget, "onAndroidMsg", rest);
@@ -143,7 +154,7 @@ namespace Example
             var image = t.GetComponent<Image>();
             if (image != null && image.sprite != null)
             {
-                line += " sprite=" + image.sprite.name;
+                line += " sprite=" + (string.IsNullOrEmpty(image.sprite.name) ? image.sprite.texture.width + "x" + image.sprite.texture.height : image.sprite.name);
             }
             var graphic = (Graphic)text ?? image;
             if (graphic != null)

@@ -10,6 +10,7 @@ namespace Example
     {
         public static void Main()
         {
+            Host.RealTime = true;
             Host.Start();
             string line;
             while ((line = Console.ReadLine()) != null)

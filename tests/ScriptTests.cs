@@ -61,6 +61,22 @@ namespace Tests
         }
 
         [Fact]
+        public void SphereFollowsTheGyroWhereThereIsOne()
+        {
+            Start();
+            var sphere = Node("Sphere360/Sphere").transform;
+            SystemInfo.supportsGyroscope = true;
+            Object.Destroy(sphere.GetComponent<SphereDemo>());
+            Run("wait 0.1");
+            sphere.gameObject.AddComponent<SphereDemo>();
+            Input.gyro.attitude = new Quaternion(0.5f, 0.5f, 0.5f, 0.5f);
+            Run("wait 0.1");
+            Assert.True(Input.gyro.enabled);
+            Assert.Equal(90f, sphere.parent.localRotation.eulerAngles.x, 3);
+            Assert.Equal(new Quaternion(0.5f, 0.5f, -0.5f, -0.5f), sphere.localRotation);
+        }
+
+        [Fact]
         public void WidgetHandlerAddsAndRemovesListeners()
         {
             var button = new GameObject("Button").AddComponent<Button>();
