@@ -96,16 +96,6 @@ namespace UnityEngine
             return FromAxes(r, Vector3.Cross(f, r), f);
         }
 
-        public static Quaternion Inverse(Quaternion rotation)
-        {
-            float n = Dot(rotation, rotation);
-            if (n <= 0f)
-            {
-                return rotation;
-            }
-            return new Quaternion(-rotation.x / n, -rotation.y / n, -rotation.z / n, rotation.w / n);
-        }
-
         private static float Dot(Quaternion a, Quaternion b)
         {
             return a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w;
