@@ -51,6 +51,15 @@ namespace Tests
         }
 
         [Fact]
+        public void TriggerHeldForSeveralFramesStillClicks()
+        {
+            Start();
+            Click(Bottom + "Btn_Menu");
+            Run("point " + Bottom + "Btn_Menu/MenuBg/Btn_FirmwareUpgrade", "device RightController press Trigger", "wait 0.1", "device RightController release Trigger");
+            Assert.True(Shown("UIRoot/Middle/BG/FirmwarePanel"));
+        }
+
+        [Fact]
         public void MenuButtonTouchpadAndLaserFollowTheController()
         {
             Start();

@@ -78,6 +78,7 @@ namespace Dordator.VRInputModule
             if (!pointerData.eligibleForClick && NoloVR_Controller.GetDevice(NoloVR_Manager.uiDeviceType).GetNoloButtonDown(NoloButtonID.Trigger)||Input.GetKeyDown(KeyCode.A))
             {
                 HandleTrigger();
+                m_ControllerPressRotation = NoloVR_Controller.GetDevice(NoloVR_Manager.uiDeviceType).GetPose().rot;
             }
             else if (!NoloVR_Controller.GetDevice(NoloVR_Manager.uiDeviceType).GetNoloButtonDown(NoloButtonID.Trigger) && NoloVR_Controller.GetDevice(NoloVR_Manager.uiDeviceType).GetNoloButtonPressed(NoloButtonID.Trigger))
             {
