@@ -30,7 +30,7 @@ public class FirmwareUpgradeLowPowerPrompt : MonoBehaviour
         // the headset text; the match is exact and case-sensitive.
         string strQudao = VALREVIOAndroidMethodManager.GetInstance().UnityGetQudao();
         if (strQudao.Equals("NOLOCARDBOARD") ||
-            strQudao.Equals("VALREVIOCardBoardTELECOM") ||
+            strQudao.Equals("NOLOCARDBOARDTELECOM") ||
             strQudao.Equals("SamsungCN") ||
             strQudao.Equals("Gear"))
         {

@@ -26,7 +26,7 @@ public class FirmwareUpgradepromptPanel : MonoBehaviour
         // disagree on phone versus headset text.
         string strQudao = VALREVIOAndroidMethodManager.GetInstance().UnityGetQudao();
         if (strQudao.Equals("NOLOCARDBOARD") ||
-            strQudao.Equals("VALREVIOCardBoardTELECOM") ||
+            strQudao.Equals("NOLOCARDBOARDTELECOM") ||
             strQudao.Equals("SamsungCN") ||
             strQudao.Equals("Gear")) 
         {

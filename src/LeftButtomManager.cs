@@ -75,9 +75,9 @@ public class LeftButtomManager : MonoBehaviour
         _btnFirmwareUpgrade.onClick.AddListener(OnFirmwareUpgradeClick);
 		
 		_btnUserGuide = _menuBg.transform.Find("Btn_UserGuide").GetComponent<Button>();
-		// When UnityGetQudao returns "VALREVIO_X1" the guide entry is hidden and gets no click
+		// When UnityGetQudao returns "NOLO_X1" the guide entry is hidden and gets no click
 		// listener, so OnUserGuideClick can never fire there.
-		if(VALREVIOAndroidMethodManager.GetInstance().UnityGetQudao() == "VALREVIO_X1"){
+		if(VALREVIOAndroidMethodManager.GetInstance().UnityGetQudao() == "NOLO_X1"){
 			_btnUserGuide.gameObject.SetActive(false);
 		}else{
 			Text userClose = _btnUserGuide.GetComponentInChildren<Text>();

@@ -25,7 +25,7 @@ public class RightBottomManager : MonoBehaviour {
         string qudao = VALREVIOAndroidMethodManager.GetInstance().UnityGetQudao();
         // Exact, case-sensitive match against both channel strings; any other value hides the
         // button.
-        if ("NOLOCARDBOARD" != qudao && "NOLOCardBoardTELECOM" != qudao)
+        if ("NOLOCARDBOARD" != qudao && "NOLOCARDBOARDTELECOM" != qudao)
         {
             _btnChangeCardboard.gameObject.SetActive(false);
         }

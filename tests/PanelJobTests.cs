@@ -62,6 +62,17 @@ namespace Tests
         }
 
         [Fact]
+        public void EachChannelIsReadUnderOneSpelling()
+        {
+            Start(n => n.qudao = "NOLOCARDBOARDTELECOM");
+            Assert.True(Shown(Change));
+            Assert.Equal(LanguageManager.Instance.LanguageSetUIText("firmware_lowpower_prompt_message_phone"), Text(Boxes + "FirmwareLowPowerBox/BG/Content"));
+
+            Start(n => n.qudao = "NOLO_X1");
+            Assert.False(Node(Bottom + "Btn_Menu/MenuBg/Btn_UserGuide").activeSelf);
+        }
+
+        [Fact]
         public void BannerDownloadsWhenTheServerSays0520()
         {
             var listener = new TcpListener(IPAddress.Loopback, 0);
