@@ -45,9 +45,9 @@ public class NoloDeviceConnectStausManager : MonoBehaviour
         if (NoloVR_Plugins.GetNoloConnectStatus(NoloDeviceType.LeftController))
         {
             leftCtrBtn.interactable = true;
-            // Like the right controller and base station, the left controller shows the raw number.
+            // Like the right controller and base station, the left controller shows its number as hours.
             int leftCtrNum = NoloClientSo.GetElectricityNumberByDeviceType(NoloDeviceType.LeftController);
-            leftCtrText.text = "剩" + leftCtrNum + "小时" + NoloClientSo.GetNoloSoftwareVersionByDeviceType(NoloDeviceType.LeftController);
+            leftCtrText.text = "剩" + GetHourByElectricityNumber(NoloDeviceType.LeftController, leftCtrNum) + "小时" + NoloClientSo.GetNoloSoftwareVersionByDeviceType(NoloDeviceType.LeftController);
         }
         else
         {
@@ -59,7 +59,7 @@ public class NoloDeviceConnectStausManager : MonoBehaviour
         {
              rightCtrBtn.interactable = true;
             int rightCtrNum = NoloClientSo.GetElectricityNumberByDeviceType(NoloDeviceType.RightController);
-             rightCtrText.text = "剩" + rightCtrNum + "小时" + NoloClientSo.GetNoloSoftwareVersionByDeviceType(NoloDeviceType.RightController);
+             rightCtrText.text = "剩" + GetHourByElectricityNumber(NoloDeviceType.RightController, rightCtrNum) + "小时" + NoloClientSo.GetNoloSoftwareVersionByDeviceType(NoloDeviceType.RightController);
         }
         else
         {
@@ -71,7 +71,7 @@ public class NoloDeviceConnectStausManager : MonoBehaviour
         {
             baseStationCtrBtn.interactable = true;
             int baseStation = NoloClientSo.GetElectricityNumberByDeviceType(NoloDeviceType.BaseStation);
-            baseStationCtrText.text = "剩" + baseStation + "小时" + NoloClientSo.GetNoloSoftwareVersionByDeviceType(NoloDeviceType.BaseStation);
+            baseStationCtrText.text = "剩" + GetHourByElectricityNumber(NoloDeviceType.BaseStation, baseStation) + "小时" + NoloClientSo.GetNoloSoftwareVersionByDeviceType(NoloDeviceType.BaseStation);
         }
         else
         {

@@ -71,14 +71,14 @@ namespace Tests
         }
 
         [Fact]
-        public void ConnectionLabelsAgreeForEqualControllers()
+        public void ConnectionLabelsShowHoursLeft()
         {
             Start();
-            Run("device LeftController connect", "device RightController connect", "device LeftController power 5", "device RightController power 5");
+            Run("device LeftController connect", "device BaseStation connect", "device LeftController power 60", "device LeftController version 2.5", "device BaseStation power 50", "device BaseStation version 3.5");
             EngineHost.RunFrames(120);
             const string labels = "UIRoot/Left/DeviceConnectStatus/";
-            Assert.Equal("剩5小时0", Text(labels + "Btn_RightCtr/Text"));
-            Assert.Equal(Text(labels + "Btn_RightCtr/Text"), Text(labels + "Btn_LeftCtr/Text"));
+            Assert.Equal("剩4.5小时2.5", Text(labels + "Btn_LeftCtr/Text"));
+            Assert.Equal("剩2小时3.5", Text(labels + "Btn_BaseStation/Text"));
             Assert.Equal("未连接", Text(labels + "Btn_Hmd/Text"));
         }
     }
