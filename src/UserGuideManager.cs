@@ -219,7 +219,7 @@ public class UserGuideManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Duplicate events are ignored; queued events are sent only once step 6 finishes.
+    /// Duplicate events are ignored; queued events are sent once the guide ends.
     /// </summary>
     public void AddCacheEvent(VALREVIO_Events.EventsType eventType)
     {
@@ -381,6 +381,7 @@ public class UserGuideManager : MonoBehaviour
                 PlayerPrefs.SetString("GALVAFEN_USER_GUIDE_WITHOUT_NOLO", "TRUE");
             }
             VALREVIO_Events.Send(VALREVIO_Events.EventsType.EndUserGuide);
+            ExecuteCacheEvent();
         }
     }
 
@@ -641,6 +642,7 @@ public class UserGuideManager : MonoBehaviour
         }
         userGuideStep = 8;
         VALREVIO_Events.Send(VALREVIO_Events.EventsType.EndUserGuide);
+        ExecuteCacheEvent();
     }
 
     /// <summary>

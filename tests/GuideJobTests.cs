@@ -46,9 +46,10 @@ namespace Tests
         public void GuideTimesOutWithoutControllerAndIsSkippedLater()
         {
             Start(guide: true);
-            Run("wait 10.5");
+            Run("android PoorNetworkStatus", "wait 10.5");
             Assert.False(Shown("UIRoot/UserGuide"));
             Assert.Equal("TRUE", PlayerPrefs.GetString("GALVAFEN_USER_GUIDE_WITHOUT_NOLO"));
+            Assert.True(Shown(Boxes + "PoorNetworkBox/BG"));
 
             Start(n => n.qudao = "NOLO_X1", guide: true);
             Assert.False(Shown("UIRoot/UserGuide"));
@@ -69,6 +70,7 @@ namespace Tests
         public void SkipFlowAsksThenEndsTheGuide()
         {
             Start(guide: true);
+            Run("android PoorNetworkStatus");
             Click(Guide + "Btn_SkipGuide");
             Assert.True(Shown(Guide + "SkipWindow"));
             Click(Guide + "SkipWindow/Btn_Continue");
@@ -77,6 +79,7 @@ namespace Tests
             Click(Guide + "SkipWindow/Btn_Skip");
             Assert.False(Shown("UIRoot/UserGuide"));
             Assert.True(PlayerPrefs.HasKey("GALVAFEN_USER_GUIDE_WITH_NOLO"));
+            Assert.True(Shown(Boxes + "PoorNetworkBox/BG"));
         }
     }
 }
