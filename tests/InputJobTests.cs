@@ -79,6 +79,8 @@ namespace Tests
             Run("point");
             Assert.Equal(LaserPointer.POINTER_DEFAULT_DISTANCE, cursor.localPosition.z);
             Assert.Equal(cursor.position, Node("EventCamera/LaserPointer").GetComponent<LineRenderer>().GetPosition(1));
+            Run("device RightController pose 0 1.5 0.2");
+            Assert.Equal(new Vector3(0, 1.5f, 0.2f), Node("EventCamera/LaserPointer").GetComponent<LineRenderer>().GetPosition(0));
         }
     }
 }

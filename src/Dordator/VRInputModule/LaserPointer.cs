@@ -52,7 +52,7 @@ namespace Dordator.VRInputModule
         }
         private void SetLaserStartEndPosition()
         {
-            var pointEnd = _pointer != null ? _pointer.transform.position : transform.localPosition + transform.forward * POINTER_DEFAULT_DISTANCE;
+            var pointEnd = _pointer != null ? _pointer.transform.position : transform.position + transform.forward * POINTER_DEFAULT_DISTANCE;
             if (NoloVR_Plugins.GetNoloConnectStatus((int)NoloVR_Manager.uiDeviceType))
             {
                 _pointer.gameObject.SetActive(true);
@@ -62,7 +62,7 @@ namespace Dordator.VRInputModule
                 pointEnd = Vector3.zero;
                 _pointer.gameObject.SetActive(false);
             }
-            _lineRenderer.SetPosition(0, transform.localPosition);
+            _lineRenderer.SetPosition(0, transform.position);
             _lineRenderer.SetPosition(1, pointEnd);
         }
 
