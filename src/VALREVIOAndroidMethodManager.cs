@@ -567,12 +567,11 @@ using UnityEngine;
         {
             // 0 is returned only if the native call succeeds and yields 0. Failure gives -1.
             int ctrlSetting = 0;
-            // Only AndroidJavaException is caught here. Any other exception, such as a
-            // NullReferenceException from a failed init, propagates to the caller.
+            // Any exception, such as a NullReferenceException from a failed init, gives -1.
             try{
                 ctrlSetting = pivotEngine.Call<int>("unityQueryMainHand");
             }
-            catch (AndroidJavaException exp){
+            catch (Exception exp){
                 Debug.LogError("Android Error: 'UnityQueryMainHand' :" +exp.Message);
                 ctrlSetting = -1;
             }
@@ -591,11 +590,11 @@ using UnityEngine;
         /// </summary>
         /// <param name="index"></param>
         private void UpdateMainControllerToAndroid(int index){
-            // Same narrow catch as the getter, so other exceptions reach the caller.
+            // Same catch as the getter, so no exception reaches the caller.
             try{
                 pivotEngine.Call("unityUpdateMainHand",index);
             }
-            catch (AndroidJavaException exp){
+            catch (Exception exp){
                 Debug.LogError(exp.Message);
             }
         }

@@ -44,6 +44,11 @@ namespace Tests
             Assert.False(Bridge.unityGetUpdateResult(1));
             Bridge.RequestConnectPC("192.0.2.10", 10001, "Desk");
             Assert.Null(Native.connectedPcIp);
+
+            // A bridge whose init failed has no native object; its calls still fall back.
+            var unready = (VALREVIOAndroidMethodManager)System.Activator.CreateInstance(typeof(VALREVIOAndroidMethodManager), true);
+            Assert.Equal(-1, (int)unready.GetMainController());
+            unready.UpdateMainController(MainCtrlSetting.Left);
         }
     }
 }
