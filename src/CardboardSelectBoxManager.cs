@@ -100,11 +100,12 @@ public class CardboardSelectBoxManager : MonoBehaviour
     }
     public void InstantiateCardboard(List<Cardbaord> list)
     {
-        // Old rows are hidden but kept in prefabs, and each call adds a new set after them.
+        // Old rows are destroyed and dropped from prefabs, so each call leaves only the new set.
         for (int i = 0; i < prefabs.Count;i++)
         {
-            prefabs[i].gameObject.SetActive(false);
+            Destroy(prefabs[i].gameObject);
         }
+        prefabs.Clear();
         for (int i = 0; i < list.Count; i++)
         {
             CardboardPrefab obj = GameObject.Instantiate(cardboardPrefab, content.transform).GetComponent<CardboardPrefab>();

@@ -28,6 +28,8 @@ namespace Tests
             Assert.True(Shown(Select));
             var row = Select + "/List/CardboardRow(Clone)";
             Assert.Equal("纸盒一", Text(row + "/Button/Text"));
+            Run("wait 2.1");
+            Assert.Equal(2, Node(Select + "/List").transform.childCount);
 
             Click(row + "/Button");
             Assert.Equal("{\"cname\":\"纸盒一\",\"ename\":\"Box One\"}", Native.trackingCenter);
