@@ -144,6 +144,8 @@ public class NDeviceStatus : MonoBehaviour, IPointerEnterHandler, IPointerExitHa
             if (_deviceType != NoloDeviceType.Headset)
             {
                 _imgPowerStatus.enabled = false;
+                _chargingAnim.enabled = false;
+                _imgChargeStatus.enabled = false;
             }
             _index = -1;
         }

@@ -40,6 +40,8 @@ namespace Tests
             Run("device LeftController connect", "device LeftController power " + code, "wait 0.1");
             Assert.Equal(key == null ? "100%" : LanguageManager.Instance.LanguageSetUIText(key), Text(Left + "NDeviceInfo/Tex_PowerStatus"));
             Assert.Equal(icon, Sprite(Left + "Img_Power"));
+            Run("device LeftController disconnect");
+            Assert.False(Node(Left + "Img_Power/Img_Charge").GetComponent<UnityEngine.UI.Image>().enabled);
         }
 
         [Fact]
