@@ -14,7 +14,7 @@ public class NoloDeviceSameVersionCheckMessageBox : MonoBehaviour
 
     [SerializeField] private Color norColor, hovColor;
     /// <summary>
-    /// Once set, it is never reset, so each later Update deactivates this object again.
+    /// Set when the versions match, and cleared when a later check finds a mismatch.
     /// </summary>
     private bool hideNoloDeviceSameVersionCheckMessageBox;
 
@@ -27,9 +27,8 @@ public class NoloDeviceSameVersionCheckMessageBox : MonoBehaviour
     }
     private void Update()
     {
-        // Deactivating the object also stops this Update from running until the object is enabled
-        // again.
-        if (hideNoloDeviceSameVersionCheckMessageBox) transform.gameObject.SetActive(false);
+        // Hiding only the box's BG keeps this Update running, so later checks still happen.
+        if (hideNoloDeviceSameVersionCheckMessageBox) messageBoxManager.HideMessageBox(gameObject);
 
 
         //  every 600 frames check if the device version is same or not
@@ -41,6 +40,7 @@ public class NoloDeviceSameVersionCheckMessageBox : MonoBehaviour
             // sets the hide flag.
             if (ShowCheckNoloSoftwareVersion())
             {
+                hideNoloDeviceSameVersionCheckMessageBox = false;
                 messageBoxManager.ShowMessageBox(gameObject);
             }
             else

@@ -74,7 +74,10 @@ namespace Tests
 
             Run("device RightController version 2.5");
             EngineHost.RunFrames(600);
-            Assert.False(Shown(Boxes + "VersionCheckBox"));
+            Assert.False(Shown(Boxes + "VersionCheckBox/BG"));
+            Run("device RightController version 2.4");
+            EngineHost.RunFrames(600);
+            Assert.True(Shown(Boxes + "VersionCheckBox/BG"));
         }
     }
 }
