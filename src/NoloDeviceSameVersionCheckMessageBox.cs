@@ -101,7 +101,7 @@ public class NoloDeviceSameVersionCheckMessageBox : MonoBehaviour
             Mathf.Abs(rightCtrInfo - 2.4f) < 0.001f && Mathf.Abs(baseStationCtr - 3.1f) < 0.001f)
             return false;
         //nolo上一个或者上上个发行得版本设备的版本
-        if (Mathf.Abs(headInfo - 2.2f) < 0.001f || Mathf.Abs(headInfo - 1.2f) < 0.001f && Mathf.Abs(leftCtrInfo - 2.3f) < 0.001f &&
+        if ((Mathf.Abs(headInfo - 2.2f) < 0.001f || Mathf.Abs(headInfo - 1.2f) < 0.001f) && Mathf.Abs(leftCtrInfo - 2.3f) < 0.001f &&
             Mathf.Abs(rightCtrInfo - 2.3f) < 0.001f && Mathf.Abs(baseStationCtr - 3.0f) < 0.001f)
             return false;
         //nolo上一个或者上上个发行得版本设备的版本
@@ -109,7 +109,7 @@ public class NoloDeviceSameVersionCheckMessageBox : MonoBehaviour
             Mathf.Abs(rightCtrInfo - 2.2f) < 0.001f && Mathf.Abs(baseStationCtr - 2.1f) < 0.001f)
             return false;
         //nolo上一个或者上上个发行得版本设备的版本
-        if (Mathf.Abs(headInfo - 2.0f) < 0.001f || Mathf.Abs(headInfo - 1.1f) < 0.001f && Mathf.Abs(leftCtrInfo - 2.1f) < 0.001f || Mathf.Abs(leftCtrInfo - 1.2f) < 0.001f && Mathf.Abs(rightCtrInfo - 2.1f) < 0.001f || Mathf.Abs(rightCtrInfo - 1.2f) < 0.001f && Mathf.Abs(baseStationCtr - 2.0f) < 0.001f || Mathf.Abs(baseStationCtr - 1.0f) < 0.001f)
+        if ((Mathf.Abs(headInfo - 2.0f) < 0.001f || Mathf.Abs(headInfo - 1.1f) < 0.001f) && (Mathf.Abs(leftCtrInfo - 2.1f) < 0.001f || Mathf.Abs(leftCtrInfo - 1.2f) < 0.001f) && (Mathf.Abs(rightCtrInfo - 2.1f) < 0.001f || Mathf.Abs(rightCtrInfo - 1.2f) < 0.001f) && (Mathf.Abs(baseStationCtr - 2.0f) < 0.001f || Mathf.Abs(baseStationCtr - 1.0f) < 0.001f))
             return false;
 
         // Reached only when the HMD is at 2.4 and the other devices do not match the
