@@ -312,8 +312,8 @@ public class PcManager : MonoBehaviour
 
 
 	/// <summary>
-	/// Page change by command instead of by button. The index is clamped at both ends, and the
-	/// animation plays only when the page really changed.
+	/// Page change by command instead of by button. The index is clamped at both ends, the
+	/// animation plays only when the page really changed, and the page buttons follow the page.
 	/// </summary>
 	public void OnChangePage(string command){
 		Debug.Log ("--------------OnChangePage:" + command);
@@ -349,6 +349,9 @@ public class PcManager : MonoBehaviour
                 StartCoroutine(PageLR("next"));
             }
         }
+
+        pages.transform.GetChild(0).gameObject.SetActive(selectIndex > 1);
+        pages.transform.GetChild(1).gameObject.SetActive(selectIndex < pageNumber);
 	}
 
 	/// <summary>
