@@ -27,8 +27,8 @@ public static class TextExtension
         if (value.Length > numberToShow)
         {
             // Keeps two fewer characters than fit and adds an ellipsis: if 10 fit, 8 plus "…" are
-            // shown.
-            sString = value.Substring(0, numberToShow - 2);
+            // shown; if fewer than 2 fit, only "…".
+            sString = value.Substring(0, System.Math.Max(numberToShow - 2, 0));
             sString += "…";
         }
             textComponent.text = sString;
