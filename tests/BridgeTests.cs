@@ -3,7 +3,7 @@ using static Tests.World;
 
 namespace Tests
 {
-    /// <summary>J17: the bridge to the native side, its answers and its fallbacks.</summary>
+    /// <summary>The bridge to the native side, its answers and its fallbacks.</summary>
     public class BridgeTests
     {
         static VALREVIOAndroidMethodManager Bridge => VALREVIOAndroidMethodManager.GetInstance();

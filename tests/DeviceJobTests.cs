@@ -4,7 +4,7 @@ using static Tests.World;
 
 namespace Tests
 {
-    /// <summary>J6, J7 and J11: the device status panel, the bottom-left menu and the device labels.</summary>
+    /// <summary>The device status panel, the bottom-left menu and the device labels.</summary>
     public class DeviceJobTests
     {
         const string Left = Bottom + "VALREVIO/NLeftHand/";

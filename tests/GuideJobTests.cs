@@ -4,7 +4,7 @@ using static Tests.World;
 
 namespace Tests
 {
-    /// <summary>J8: the first-use guide.</summary>
+    /// <summary>The first-use guide.</summary>
     public class GuideJobTests
     {
         static bool Step(int i) => Shown(Guide + "Step" + i);

@@ -7,7 +7,7 @@ using static Tests.World;
 
 namespace Tests
 {
-    /// <summary>J14: the controller pointer, through the project's input module.</summary>
+    /// <summary>The controller pointer, through the project's input module.</summary>
     public class InputJobTests
     {
         class Target : MonoBehaviour, IPointerEnterHandler, IPointerExitHandler, IPointerClickHandler

@@ -5,7 +5,7 @@ using static Tests.World;
 
 namespace Tests
 {
-    /// <summary>J5 and J9: the native side's messages and the message boxes.</summary>
+    /// <summary>The native side's messages and the message boxes.</summary>
     public class MessageJobTests
     {
         [Fact]

@@ -9,7 +9,7 @@ using static Tests.World;
 
 namespace Tests
 {
-    /// <summary>J10, J12 and J13: the cardboard headset choice, the right panels and the loading page.</summary>
+    /// <summary>The cardboard headset choice, the right panels and the loading page.</summary>
     public class PanelJobTests
     {
         const string Select = Boxes + "CardboardSelectBox/BG";

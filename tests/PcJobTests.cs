@@ -4,7 +4,7 @@ using static Tests.World;
 
 namespace Tests
 {
-    /// <summary>J1-J4: the PC list, connecting, disconnecting and the game list.</summary>
+    /// <summary>The PC list, connecting, disconnecting and the game list.</summary>
     public class PcJobTests
     {
         [Fact]

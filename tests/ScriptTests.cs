@@ -7,7 +7,7 @@ using static Tests.World;
 
 namespace Tests
 {
-    /// <summary>J15 and J16: localised and fitted text, and the small scripts.</summary>
+    /// <summary>Localised and fitted text, and the small scripts.</summary>
     public class ScriptTests
     {
         [Fact]
