@@ -255,22 +255,20 @@ using UnityEngine;
 		
 		public String UnityGetAppVersion()
         {
-            // The variable name is reused from the PC-list getter, but here it holds the app
-            // version string.
-            String discovedPcList = null;
+            String result = null;
 
             try
             {
-                discovedPcList = pivotEngine.Call<String>("unityGetAppVersion");
+                result = pivotEngine.Call<String>("unityGetAppVersion");
                 Debug.Log("valrevio UnityGetAppVersion:");
             }
             catch (Exception e)
             {
-                discovedPcList = "null";
+                result = "null";
                 Debug.Log("valrevio UnityGetAppVersion with error:" + e.Message);
             }
 
-            return discovedPcList;
+            return result;
         }
 
         /// <summary>
@@ -279,56 +277,56 @@ using UnityEngine;
         /// </summary>
         public String UnityTest1()
         {
-            String discovedPcList = null;
+            String result = null;
 
             try
             {
-                discovedPcList = pivotEngine.Call<String>("unityTEST1");
+                result = pivotEngine.Call<String>("unityTEST1");
                 Debug.Log("valrevio UnityTest1:");
             }
             catch (Exception e)
             {
-                discovedPcList = "null";
+                result = "null";
                 Debug.Log("valrevio UnityTest1 with error:" + e.Message);
             }
 
-            return discovedPcList;
+            return result;
         }
 
         public String UnityTest2()
         {
-            String discovedPcList = null;
+            String result = null;
 
             try
             {
-                discovedPcList = pivotEngine.Call<String>("unityTEST2");
+                result = pivotEngine.Call<String>("unityTEST2");
                 Debug.Log("valrevio UnityTest2:");
             }
             catch (Exception e)
             {
-                discovedPcList = "null";
+                result = "null";
                 Debug.Log("valrevio UnityTest2 with error:" + e.Message);
             }
 
-            return discovedPcList;
+            return result;
         }
 
         public String UnityTest3()
         {
-            String discovedPcList = null;
+            String result = null;
 
             try
             {
-                discovedPcList = pivotEngine.Call<String>("unityTEST3");
+                result = pivotEngine.Call<String>("unityTEST3");
                 Debug.Log("valrevio UnityTest3:");
             }
             catch (Exception e)
             {
-                discovedPcList = "null";
+                result = "null";
                 Debug.Log("valrevio UnityTest3 with error:" + e.Message);
             }
 
-            return discovedPcList;
+            return result;
         }
 
         /// <summary>
@@ -336,20 +334,20 @@ using UnityEngine;
         /// "null", not a number.
         /// </summary>
         public String UnityGetWifiFrequency() {
-            String discovedPcList = null;
+            String result = null;
 
             try
             {
-                discovedPcList = pivotEngine.Call<String>("unityGetWifiFrequency");
+                result = pivotEngine.Call<String>("unityGetWifiFrequency");
                 Debug.Log("valrevio UnityGetWifiFrequency:");
             }
             catch (Exception e)
             {
-                discovedPcList = "null";
+                result = "null";
                 Debug.Log("valrevio UnityGetWifiFrequency with error:" + e.Message);
             }
 
-            return discovedPcList;
+            return result;
         }
 
         public void RequestFreshGameList() {
@@ -411,17 +409,17 @@ using UnityEngine;
         {
             // Unlike most string getters, this one returns a real null on exception, not the
             // literal "null". currentQD is never assigned here.
-            string channers = null;
+            string qudao = null;
             try
             {
-                channers = pivotEngine.Call<string>("unityGetQudao");
-                Debug.Log("valrevio UnityGetQudao result:" + channers);
+                qudao = pivotEngine.Call<string>("unityGetQudao");
+                Debug.Log("valrevio UnityGetQudao result:" + qudao);
             }
             catch (Exception e)
             {
                 Debug.Log("valrevio UnityGetQudao with error:" + e.Message);
             }
-            return channers;
+            return qudao;
         }
 
         public string UnityGetDisplayLanguage()
@@ -493,18 +491,18 @@ using UnityEngine;
         /// </summary>
         public String UnityGetCardboardHmdList()
         {
-            String discovedPcList = null;
+            String result = null;
 
             try
             {
-                discovedPcList = pivotEngine.Call<String>("unityGetCardboardHmdList");
+                result = pivotEngine.Call<String>("unityGetCardboardHmdList");
             }
             catch (Exception e)
             {
                 Debug.Log("valrevio UnityGetCardboardHmdList with error:" + e.Message);
             }
 
-            return discovedPcList;
+            return result;
         }
 
         /// <summary>
