@@ -65,13 +65,13 @@ public class LeftButtomManager : MonoBehaviour
         _btnMenu.gameObject.AddInterfaceEvent( EventTriggerType.PointerExit, OnMenuExit);
 		
 		_btnFirmwareUpgrade = _menuBg.transform.Find("Btn_FirmwareUpgrade").GetComponent<Button>();
-		Text firmClose  = _btnFirmwareUpgrade.GetComponentInChildren<Text>();
+		Text firmwareUpgradeText  = _btnFirmwareUpgrade.GetComponentInChildren<Text>();
 		// Only English gets the 13-point font; other languages keep the prefab size.
 		if(LanguageManager.Instance.language == Language.English)
         {
-            firmClose.fontSize = 13;
+            firmwareUpgradeText.fontSize = 13;
         }
-		firmClose.text = LanguageManager.Instance.LanguageSetUIText("left_buttom_menu_firmwareupgrade");
+		firmwareUpgradeText.text = LanguageManager.Instance.LanguageSetUIText("left_buttom_menu_firmwareupgrade");
         _btnFirmwareUpgrade.onClick.AddListener(OnFirmwareUpgradeClick);
 		
 		_btnUserGuide = _menuBg.transform.Find("Btn_UserGuide").GetComponent<Button>();
@@ -80,12 +80,12 @@ public class LeftButtomManager : MonoBehaviour
 		if(VALREVIOAndroidMethodManager.GetInstance().UnityGetQudao() == "NOLO_X1"){
 			_btnUserGuide.gameObject.SetActive(false);
 		}else{
-			Text userClose = _btnUserGuide.GetComponentInChildren<Text>();
+			Text userGuideText = _btnUserGuide.GetComponentInChildren<Text>();
 			if(LanguageManager.Instance.language == Language.English)
 			{
-				userClose.fontSize = 13;
+				userGuideText.fontSize = 13;
 			}
-			userClose.text = LanguageManager.Instance.LanguageSetUIText("left_buttom_menu_userguide");
+			userGuideText.text = LanguageManager.Instance.LanguageSetUIText("left_buttom_menu_userguide");
 			_btnUserGuide.onClick.AddListener(OnUserGuideClick);
 		}
 		
@@ -150,9 +150,9 @@ public class LeftButtomManager : MonoBehaviour
 		Debug.Log("jdoe.OnFirmwareUpgradeClick.......................");
         // The reading is taken before the menu closes. Above 30 the upgrade opens; 30 or less,
         // including exactly 30, shows the prompt panel instead.
-        int voltage = VALREVIOAndroidMethodManager.GetInstance().unityGetPhonePower();
+        int phonePower = VALREVIOAndroidMethodManager.GetInstance().unityGetPhonePower();
         _menuBg.SetActive(false);
-        if(voltage>30)
+        if(phonePower>30)
         {
             VALREVIO_Events.Send( VALREVIO_Events.EventsType.OpenFirmwareUpgrade );
         }
