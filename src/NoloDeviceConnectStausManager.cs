@@ -70,8 +70,8 @@ public class NoloDeviceConnectStausManager : MonoBehaviour
         if (NoloVR_Plugins.GetNoloConnectStatus(NoloDeviceType.BaseStation))
         {
             baseStationCtrBtn.interactable = true;
-            int baseStation = NoloClientSo.GetElectricityNumberByDeviceType(NoloDeviceType.BaseStation);
-            baseStationCtrText.text = "剩" + GetHourByElectricityNumber(NoloDeviceType.BaseStation, baseStation) + "小时" + NoloClientSo.GetNoloSoftwareVersionByDeviceType(NoloDeviceType.BaseStation);
+            int baseStationNum = NoloClientSo.GetElectricityNumberByDeviceType(NoloDeviceType.BaseStation);
+            baseStationCtrText.text = "剩" + GetHourByElectricityNumber(NoloDeviceType.BaseStation, baseStationNum) + "小时" + NoloClientSo.GetNoloSoftwareVersionByDeviceType(NoloDeviceType.BaseStation);
         }
         else
         {
@@ -86,30 +86,30 @@ public class NoloDeviceConnectStausManager : MonoBehaviour
     /// </summary>
     private float GetHourByElectricityNumber(NoloDeviceType type, int number)
     {
-        int num = 0;
-        float res = 0f;
+        int halfHours = 0;
+        float hours = 0f;
 
         switch (type)
         {
             case NoloDeviceType.LeftController:
-                num = (number + 6) / 7;
-                if (num > 14) num = 14;
-                res = num * 0.5f;
+                halfHours = (number + 6) / 7;
+                if (halfHours > 14) halfHours = 14;
+                hours = halfHours * 0.5f;
                 break;
             case NoloDeviceType.RightController:
-                num = (number + 6) / 7;
-                if (num > 14) num = 14;
-                res = num * 0.5f;
+                halfHours = (number + 6) / 7;
+                if (halfHours > 14) halfHours = 14;
+                hours = halfHours * 0.5f;
                 break;
             case NoloDeviceType.BaseStation:
-                num = (number + 12) / 13;
-                if (num > 8) num = 8;
-                res = num * 0.5f;
+                halfHours = (number + 12) / 13;
+                if (halfHours > 8) halfHours = 8;
+                hours = halfHours * 0.5f;
                 break;
             default:
                 break;
         }
-        return res;
+        return hours;
     }
 
 
