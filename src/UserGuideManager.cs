@@ -140,13 +140,13 @@ public class UserGuideManager : MonoBehaviour
     private void Awake()
     {
         //Continue
-        EventTriggerListener.Get(continueButton).onEnter = new EventTriggerListener.VoidDelegate(KnowsButtonEnter);
-        EventTriggerListener.Get(continueButton).onExit = new EventTriggerListener.VoidDelegate(KnowsButtonExit);
-        EventTriggerListener.Get(continueButton).onClick = new EventTriggerListener.VoidDelegate(ContinueButtonClick);
+        EventTriggerListener.Get(continueButton).onEnter = KnowsButtonEnter;
+        EventTriggerListener.Get(continueButton).onExit = KnowsButtonExit;
+        EventTriggerListener.Get(continueButton).onClick = ContinueButtonClick;
         //Skip
-        EventTriggerListener.Get(skipButton).onEnter = new EventTriggerListener.VoidDelegate(KnowsButtonEnter);
-        EventTriggerListener.Get(skipButton).onExit = new EventTriggerListener.VoidDelegate(KnowsButtonExit);
-        EventTriggerListener.Get(skipButton).onClick = new EventTriggerListener.VoidDelegate(SkipButtonClick);
+        EventTriggerListener.Get(skipButton).onEnter = KnowsButtonEnter;
+        EventTriggerListener.Get(skipButton).onExit = KnowsButtonExit;
+        EventTriggerListener.Get(skipButton).onClick = SkipButtonClick;
         //Video end -> VedioFinshed, which step 7 waits for
         mp.Events.AddListener((player, eventType, errorCode) => { if (eventType == MediaPlayerEvent.EventType.FinishedPlaying) VALREVIO_Events.Send(VALREVIO_Events.EventsType.VedioFinshed); });
     }
@@ -609,7 +609,7 @@ public class UserGuideManager : MonoBehaviour
     /// <param name="obj"></param>
     public void KnowsButtonEnter(GameObject obj)
     {
-        obj.transform.Find("Text").GetComponent<Text>().color = hovButtonClolor;
+        obj.transform.Find("Text").GetComponent<Text>().color = hovButtonColor;
     }
 
     /// <summary>
@@ -663,7 +663,7 @@ public class UserGuideManager : MonoBehaviour
 
     private List<VALREVIO_Events.EventsType> cacheEvents = new List<VALREVIO_Events.EventsType>();
 
-    private Color hovButtonClolor = new Color(0.239f, 0.251f, 0.286f);
+    private Color hovButtonColor = new Color(0.239f, 0.251f, 0.286f);
 
     private int doubleClickMenuCount = 0;
 }
