@@ -35,9 +35,9 @@ public class PcManager : MonoBehaviour
 	PCInfos pcList;
 	int pageNumber;
 
-	int gameCount;
+	int pcCount;
 
-    int OnePageGameCount;
+    int onePagePcCount;
 
 
 	/// <summary>
@@ -182,15 +182,15 @@ public class PcManager : MonoBehaviour
         pcDataJson = VALREVIOAndroidMethodManager.GetInstance().UnityGetDiscovedPcList();
 		pcList = JsonUtility.FromJson<PCInfos>(pcDataJson);
 
-		OnePageGameCount = 2;
+		onePagePcCount = 2;
 
 		if (selectIndex<1) {
 			selectIndex = 1;
 		}
 		if (pcList != null) {
-			gameCount = pcList.pcInfoList.Count;
+			pcCount = pcList.pcInfoList.Count;
 
-            if (gameCount == 0)
+            if (pcCount == 0)
             {
                 searching.SetActive(true);
             }
@@ -199,14 +199,14 @@ public class PcManager : MonoBehaviour
                 searching.SetActive(false);
             }
         }else{
-			gameCount =0;
+			pcCount =0;
             searching.SetActive(true);
         }
 
 
 		// Both slots are hidden before the short wait, so old entries do not stay visible while
 		// the new list is laid out.
-		for (int i = 0; i < OnePageGameCount; i++) {
+		for (int i = 0; i < onePagePcCount; i++) {
 			if(pcs.transform.GetChild(i).gameObject.activeSelf){
 				pcs.transform.GetChild(i).gameObject.transform.localScale = Vector3.one;
 				pcs.transform.GetChild(i).gameObject.SetActive (false);
@@ -214,10 +214,10 @@ public class PcManager : MonoBehaviour
 		}
 
 		// Rounds up: 5 PCs give 3 pages, 4 give 2, none give 0.
-		if (gameCount % OnePageGameCount == 0) {
-			pageNumber = gameCount / OnePageGameCount;
+		if (pcCount % onePagePcCount == 0) {
+			pageNumber = pcCount / onePagePcCount;
 		} else {
-			pageNumber = gameCount / OnePageGameCount + 1;
+			pageNumber = pcCount / onePagePcCount + 1;
 		}
 
 
@@ -235,13 +235,13 @@ public class PcManager : MonoBehaviour
 
 		if (pageNumber > 1) {
 	
-			for (int i = 0; i < OnePageGameCount; i++) {
+			for (int i = 0; i < onePagePcCount; i++) {
 				// Slots past the end of the list stay hidden from the refresh. Example: on page 3,
 				// slot 1 shows entry 1 + 2 * 2 = 5.
-				if (i + (selectIndex - 1) * OnePageGameCount < pcList.pcInfoList.Count) {
+				if (i + (selectIndex - 1) * onePagePcCount < pcList.pcInfoList.Count) {
 
-                    pcs.transform.GetChild(i).Find("PCName").GetComponent<Text>().SetTextWithEllipsis( pcList.pcInfoList[i + (selectIndex - 1) * OnePageGameCount].name);
-                    pcs.transform.GetChild(i).Find("PCIp").GetComponent<Text>().text= pcList.pcInfoList[i + (selectIndex - 1) * OnePageGameCount].ip;
+                    pcs.transform.GetChild(i).Find("PCName").GetComponent<Text>().SetTextWithEllipsis( pcList.pcInfoList[i + (selectIndex - 1) * onePagePcCount].name);
+                    pcs.transform.GetChild(i).Find("PCIp").GetComponent<Text>().text= pcList.pcInfoList[i + (selectIndex - 1) * onePagePcCount].ip;
 
                     if (!pcs.transform.GetChild(i).gameObject.activeSelf) {
 						pcs.transform.GetChild(i).gameObject.SetActive(true);
@@ -282,9 +282,9 @@ public class PcManager : MonoBehaviour
 
 			}
 		} else {
-			// Single page: gameCount is at most 2 here, so every index fits. Unused slots and both
+			// Single page: pcCount is at most 2 here, so every index fits. Unused slots and both
 			// page buttons are hidden.
-			for (int i = 0; i < gameCount; i++) {
+			for (int i = 0; i < pcCount; i++) {
 
                 pcs.transform.GetChild(i).Find("PCName").GetComponent<Text>().SetTextWithEllipsis(pcList.pcInfoList[i].name);
 				pcs.transform.GetChild(i).Find("PCIp").GetComponent<Text>().text= pcList.pcInfoList[i].ip;
@@ -295,7 +295,7 @@ public class PcManager : MonoBehaviour
 					OnPcExit(pcs.transform.GetChild(i).gameObject);
 				}
 			}
-			for (int i = gameCount; i < OnePageGameCount; i++) {
+			for (int i = pcCount; i < onePagePcCount; i++) {
 				if(pcs.transform.GetChild(i).gameObject.activeSelf){
 					pcs.transform.GetChild (i).gameObject.SetActive(false);
 				}
@@ -362,24 +362,24 @@ public class PcManager : MonoBehaviour
 
 		yield return new WaitForSeconds (0.5f);
 
-		int temp = 0;
+		int endIndex = 0;
 		if (type == "up") {
 			// Moving back always lands before the last page, which is full, so the end index is
 			// selectIndex * 2.
-			temp = selectIndex * OnePageGameCount;
+			endIndex = selectIndex * onePagePcCount;
 		} else if (type == "next") {
 			
 			// The last page may be partial. Example: with 5 PCs on page 3, 5 - 4 = 1 is left, so
 			// only slot 0 is filled and slot 1 is hidden.
-			if (gameCount - (selectIndex - 1) * OnePageGameCount >= OnePageGameCount) {
-				temp = selectIndex * OnePageGameCount;
+			if (pcCount - (selectIndex - 1) * onePagePcCount >= onePagePcCount) {
+				endIndex = selectIndex * onePagePcCount;
 			} else {
-				temp = gameCount;
+				endIndex = pcCount;
 			}
 		}
 
 		int j = 0;
-		for (int i = (selectIndex - 1) * OnePageGameCount; i < temp; i++) {
+		for (int i = (selectIndex - 1) * onePagePcCount; i < endIndex; i++) {
 
             pcs.transform.GetChild (j).Find ("PCName").GetComponent<Text> ().SetTextWithEllipsis (pcList.pcInfoList [i].name);
             pcs.transform.GetChild(j).Find("PCIp").GetComponent<Text>().text = pcList.pcInfoList[i].ip;
@@ -393,7 +393,7 @@ public class PcManager : MonoBehaviour
 
 		}
 
-		for (int i = j; i < OnePageGameCount; i++) {
+		for (int i = j; i < onePagePcCount; i++) {
 			if (pcs.transform.GetChild (i).gameObject.activeSelf) {
 				pcs.transform.GetChild (i).gameObject.SetActive (false);
 			}
