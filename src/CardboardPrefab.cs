@@ -63,7 +63,7 @@ public class CardboardPrefab : MonoBehaviour
             transform.Find("Button/Text").GetComponent<Text>().color = Color.white;
         }
     }
-    public void SetMessaage(Cardbaord v)
+    public void SetMessage(Cardbaord v)
     {
         cardbaord = v;
         // Every language other than English shows cname.

@@ -18,7 +18,7 @@ public class CardboardSelectBoxManager : MonoBehaviour
     string jsondata;
     CardboardListResult cardboardList;
     string vrPlatform;
-    private float refush;
+    private float refreshTime;
 
     void Start()
     {
@@ -64,10 +64,10 @@ public class CardboardSelectBoxManager : MonoBehaviour
         // disconnects.
         if (NoloVR_Plugins.GetNoloConnectStatus(0))
         {
-            refush += Time.deltaTime;
-            if (refush > 2.0f)
+            refreshTime += Time.deltaTime;
+            if (refreshTime > 2.0f)
             {
-                refush = 0;
+                refreshTime = 0;
                 ShowSelectBox();
             }
         }
@@ -109,7 +109,7 @@ public class CardboardSelectBoxManager : MonoBehaviour
         for (int i = 0; i < list.Count; i++)
         {
             CardboardPrefab obj = GameObject.Instantiate(cardboardPrefab, content.transform).GetComponent<CardboardPrefab>();
-            obj.SetMessaage(list[i]);
+            obj.SetMessage(list[i]);
             prefabs.Add(obj);
         }
     }
