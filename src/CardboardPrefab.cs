@@ -49,9 +49,9 @@ public class CardboardPrefab : MonoBehaviour
         obj.transform.GetComponent<Image>().sprite = NormalBG;
         obj.transform.Find("Text").GetComponent<Text>().color = Color.white;
     }
-    public void IsSelect(bool bo)
+    public void IsSelect(bool select)
     {
-        selectStatus = bo;
+        selectStatus = select;
         if (selectStatus)
         {
             transform.Find("Button").GetComponent<Image>().sprite = HighlightedBG;
@@ -63,17 +63,17 @@ public class CardboardPrefab : MonoBehaviour
             transform.Find("Button/Text").GetComponent<Text>().color = Color.white;
         }
     }
-    public void SetMessage(Cardbaord v)
+    public void SetMessage(Cardbaord card)
     {
-        cardbaord = v;
+        cardbaord = card;
         // Every language other than English shows cname.
         if (LanguageManager.Instance.language == Language.English)
         {
-            transform.Find("Button/Text").GetComponent<Text>().text = v.ename;
+            transform.Find("Button/Text").GetComponent<Text>().text = card.ename;
         }
         else
         {
-            transform.Find("Button/Text").GetComponent<Text>().text = v.cname;
+            transform.Find("Button/Text").GetComponent<Text>().text = card.cname;
         }
     }
 }
